@@ -1,0 +1,45 @@
+using System;
+using MibReader.mibs;
+using MibReader.mibs.parser;
+
+
+namespace MibReader.mibs
+{
+    /// <summary>
+    /// This class represents the data type of the mibnode. Each node in the MibTree will have a LeafSyntax
+    /// object which will let the user know the datatype of the current node and any range information 
+    /// regarding its value. Snmp data types are also found in this class.
+    /// </summary>
+    /// <seealso cref="MibNode"/>
+    public partial class LeafSyntax : MIBConstants, ICloneable
+    {
+        /// <summary>The general type of data in the node.</summary>
+        /// <seealso cref="ASNTypes"/>
+        public byte type;
+
+        /// <summary>This list contains the syntax if the node is a sequence.</summary>
+        public LeafSyntax syntax;
+
+        /// <summary>Constraint on the size of the variable in bytes.</summary>
+        public int size;
+
+        /// <summary>Constraint on the range of the variable.</summary>
+        public RangeList range;
+
+        /// <summary>Used for storing the name of integer variable if it has a 
+        /// named list.</summary>
+        public String equivName;
+
+        /// <summary>Type of the node.</summary>
+        public int node_type = ST_NORMALNODE;
+
+        /// <summary>Name of the syntax if the node is a defined type.</summary>
+        public string name;
+
+        /// <summary>Maximum value of the variable.</summary>
+        public long MAX = 0;
+
+        /// <summary>Minimum value of the variable.</summary>
+        public long MIN = 0;
+    }
+}

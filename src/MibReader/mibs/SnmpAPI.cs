@@ -1,0 +1,9 @@
+using System;
+
+namespace MibReader.mibs
+{
+	public class SnmpAPI
+	{
+		public static System.String ENCODING;
+	}
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace MibReader.mibs
+{
+    public class SnmpDateAndTime
+    {
+        public byte[] byteArr;
+        public System.String dateStr;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SnmpSource
+{
+    internal class SnmpCounter64Value : SnmpValue
+    {
+        internal System.UInt64 RawValue;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SnmpSource
+{
+    internal class SnmpDisplayStringValue : SnmpValue
+    {
+        internal System.String RawName;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SnmpSource
+{
+    internal class SnmpIntegerValue : SnmpValue
+    {
+        internal System.Int32 RawNumber;
+    }
+}

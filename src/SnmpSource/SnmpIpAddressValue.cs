@@ -1,0 +1,7 @@
+namespace SnmpSource
+{
+    internal class SnmpIpAddressValue : SnmpValue
+    {
+        internal System.String RawAddress;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SnmpSource
+{
+    internal class SnmpObjectIdValue : SnmpValue
+    {
+        internal System.String RawId;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SnmpSource
+{
+    internal class SnmpOctetStringValue : SnmpValue
+    {
+        internal System.String RawText;
+    }
+}

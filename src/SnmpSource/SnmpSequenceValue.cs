@@ -1,0 +1,7 @@
+namespace SnmpSource
+{
+    internal class SnmpSequenceValue : SnmpValue
+    {
+        internal SnmpValueCollection Entries;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SnmpSource
+{
+    internal class SnmpStartupState
+    {
+        internal static System.Boolean Initialized;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SnmpSource
+{
+    internal class SnmpTableValue : SnmpValue
+    {
+        internal SnmpValueCollection Entries;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SnmpSource
+{
+    internal class SnmpVarBinding
+    {
+        internal SnmpValueCollection RawBindings;
+    }
+}
