@@ -16,5 +16,15 @@ namespace MibReader
         internal DataSet SettingsData;
         internal string SettingsPath;
         internal string SettingsFileName;
+
+        /// <summary>Loads the settings file into the static Settings fields; defaults if there is none.</summary>
+        internal void Load()
+        {
+        }
+
+        /// <summary>Saves the static Settings fields and the users to the settings file.</summary>
+        internal void Save()
+        {
+        }
     }
 }

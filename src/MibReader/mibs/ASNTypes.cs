@@ -36,11 +36,11 @@ namespace MibReader.mibs
         /// <summary>
         /// Maximum length of an object identifier.
         /// </summary>
-        public static int MAX_OID_LEN;
+        public static int MAX_OID_LEN = 128;
 
         /// <summary>
         /// Maximum value of a subidentifier.
         /// </summary>
-        public static int MAX_SUBID;
+        public static int MAX_SUBID = int.MaxValue;
     }
 }

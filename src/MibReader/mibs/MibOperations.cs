@@ -541,5 +541,65 @@ namespace MibReader.mibs
         /// whatever value code elsewhere assigns.
         /// </summary>
         internal bool ParseComplete;
+
+        /// <summary>Loads every module of a MIB file, with its imports; errors and warnings are
+        /// added to errors as ErrorObjects. Returns the MibModules loaded.</summary>
+        public ArrayList loadMibModules(string fileName, ArrayList errors)
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>Loads every MIB file of a folder.</summary>
+        public ArrayList loadMibDirectory(string dir, ArrayList errors)
+        {
+            throw new NotImplementedException();
+        }
+
+        public MibModule getMibModule(string name)
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>Finds a node by name, MODULE::name or numeric OID; null if unknown.</summary>
+        public MibNode getMibNode(string nameOrOid)
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>The deepest loaded node on a numeric OID's path; null if none.</summary>
+        public MibNode getNearestNode(string numericOid)
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>"1.3.6.1.4.1.2021.10.1.3.1" gives "laLoad.1"; null if unknown.</summary>
+        public string translateToNames(string numericOid)
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>"laLoad.1" gives "1.3.6.1.4.1.2021.10.1.3.1"; null if unknown.</summary>
+        public string translateToNumbers(string name)
+        {
+            throw new NotImplementedException();
+        }
+
+        public SnmpOID getSnmpOID(string nameOrOid)
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>The TRAP-TYPE of a v1 trap's enterprise and specific number; null if unknown.</summary>
+        public MibTrap getTrap(string enterpriseOid, int specific)
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>A value as text by the node's syntax (enumeration labels, DateAndTime, octet
+        /// strings as text or hex).</summary>
+        internal string getValueString(MibNode node, SnmpSource.SnmpValue value)
+        {
+            throw new NotImplementedException();
+        }
     }
 }

@@ -64,6 +64,15 @@ namespace MibReader.mibs.parser
 		
 		/// <summary>This is to denote  value 'optional'</summary>
 		public const int STATUS_OPTIONAL = 2;
+
+		/// <summary>Status a node has before its STATUS clause is read.</summary>
+		public const int defaultStatus = STATUS_CURRENT;
+
+		/// <summary>Access a node has before its ACCESS clause is read.</summary>
+		public const int ACCESS_NOACCESS = ACCESS_NOT_ACCESSIBLE;
+
+		/// <summary>Node type of a node that is not defined by a macro.</summary>
+		public const int ST_NORMALNODE = 0;
         /// <remarks> 
         /// the String constants pertaining to access
         /// 
@@ -74,11 +83,15 @@ namespace MibReader.mibs.parser
         /// the String constants pertaining to MIB numeric type
         /// 
         /// the String constants pertaining to the alphabets
+        /// 
+        /// accessStr is indexed by the ACCESS_ constants, statusStr by the STATUS_ constants,
+        /// macroStr by a macro type less OBJECT_TYPE, numericStr by a type less INTEGER and
+        /// alphaStr by a type less OCTETSTRING.
         /// </remarks>
-        public static readonly string[] accessStr;
-		public static readonly string[] alphaStr;
-		public static readonly string[] macroStr;
-		public static readonly string[] numericStr;
-		public static readonly string[] statusStr;
+        public static readonly string[] accessStr = { "not-accessible", "read-only", "read-write", "write-only", "read-create", "accessible-for-notify", "not-implemented" };
+		public static readonly string[] alphaStr = { "OCTET STRING", "IpAddress", "Opaque", "NetworkAddress", "BITS", "NULL" };
+		public static readonly string[] macroStr = { "OBJECT-TYPE", "AGENT-CAPABILITIES", "MODULE-IDENTITY", "OBJECT-IDENTITY", "NOTIFICATION-TYPE", "OBJECT-GROUP", "MODULE-COMPLIANCE", "NOTIFICATION-GROUP" };
+		public static readonly string[] numericStr = { "INTEGER", "Integer32", "Unsigned32", "Gauge", "Gauge32", "Counter", "Counter32", "TimeTicks", "Counter64" };
+		public static readonly string[] statusStr = { "mandatory", "current", "optional", "deprecated", "obsolete" };
     }
 }

@@ -320,6 +320,45 @@ namespace MibReader.mibs.parser
         internal static int LastGenIndex;
         internal static int ScanPosition;
 
+        public void setRange(RangeList b)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public RangeList getRange()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public string getName()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public int getType()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public BaseSyntax getSyntax()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void writeElements(System.IO.BinaryWriter a, System.IO.BinaryWriter b)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        /// <summary>
+        /// Parses every module of a MIB file. Returns the MibModules parsed without error; a
+        /// syntax error adds an ErrorObject to errors and stops that module.
+        /// </summary>
+        public static System.Collections.ArrayList parseMibFile(string fileName, MibOperations ops, System.Collections.ArrayList errors)
+        {
+            throw new System.NotImplementedException();
+        }
+
         public sealed class JJCalls
         {
             public int arg;
