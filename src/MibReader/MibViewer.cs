@@ -294,9 +294,16 @@ namespace MibReader
         {
             MibNode node = CurrentNode;
             if (node == null)
-                return char.IsDigit(OidTextBox.Text, 0) ? OidTextBox.Text : mibOps.translateToNumbers(OidTextBox.Text);
+                return TextOid();
             bool scalar = node.m_type == MIBConstants.OBJECT_TYPE && node.childList == null && node.parent != null && node.parent.indexNames == null && !node.parent.bisAugments;
             return node.oid_string + (instance && scalar ? ".0" : "");
+        }
+
+        /// <summary>OidTextBox's OID, names translated to numbers.</summary>
+        private string TextOid()
+        {
+            string oid = OidTextBox.Text.Trim();
+            return oid.Length > 0 && char.IsDigit(oid, 0) ? oid : mibOps.translateToNumbers(oid) ?? oid;
         }
 
         private string BindingText(SnmpVarBinding binding)
@@ -356,7 +363,7 @@ namespace MibReader
 
         internal void NextButton_Click(object sender, EventArgs e)
         {
-            string oid = SelectedOid(false);
+            string oid = TextOid();
             Request("GETNEXT " + oid, pdu => pdu.GetNext(oid), (pdu, vars) =>
             {
                 ShowResults(pdu, vars);
@@ -514,6 +521,7 @@ namespace MibReader
             graph.timeInterval = int.Parse(IntervalTextBox.Text);
             graph.mibOps = mibOps;
             graph.MibViewerControl = this;
+            graph.Text += " " + string.Join(" ", (string[])graph.Oids.ToArray(typeof(string)));
             graph.Show();
             //PENDING graph.StartPoll(RepeatCheckBox.Checked);
         }
