@@ -6,9 +6,12 @@
  * and the CurrentNode, CurrentTc and CurrentTrap references. isLogging is static, so it is shared
  * by every MibViewer and can be read without an instance.
  */
+using System;
 using System.Collections;
+using System.ComponentModel;
 using System.Windows.Forms;
 using MibReader.mibs;
+using MibReader.mibs.parser;
 
 namespace MibReader
 {
@@ -216,5 +219,722 @@ namespace MibReader
         /// touched directly from worker threads, and InvokeRequired reports true on those threads.
         /// </summary>
         private delegate void LogHandler(string msg);
+
+        public MibViewer()
+        {
+            InitializeComponent();
+            License license;
+            LicenseManager.IsValid(typeof(MibViewerLic), this, out license);
+            ShowLicense(license);
+            mibOps = new MibOperations();
+            LoadRequestFields();
+            DataTable = new System.Data.DataTable("Traps");
+            foreach (string column in new string[] { "Time", "Source", "Trap", "Variables" })
+            {
+                DataTable.Columns.Add(column);
+            }
+            TrapGrid.DataSource = DataTable;
+        }
+
+        private void InitializeComponent()
+        {
+            this.Components = new System.ComponentModel.Container();
+            this.ClientSize = new System.Drawing.Size(1000, 720);
+            this.LoadMibMenuItem = Item("&Load MIB...", this.LoadMibMenuItem_Click);
+            this.OpenMenuItem = Item("&Open folder...", this.OpenMenuItem_Click);
+            this.FileSeparator = new ToolStripSeparator();
+            this.PrintMenuItem = Item("&Print...", this.PrintButton_Click);
+            this.ExportMenuItem = Item("&Export...", this.ExportButton_Click);
+            this.ImportMenuItem = Item("&Import...", this.ImportButton_Click);
+            this.ExitMenuItem = Item("E&xit", this.CloseButton_Click);
+            this.FindMenuItem = Item("&Find next", this.FindMenuItem_Click);
+            this.FindMenuItem.ShortcutKeys = Keys.F3;
+            this.SearchMenuItem = Item("&Search", this.FindMenuItem_Click);
+            this.SearchMenuItem.ShortcutKeys = Keys.Control | Keys.F;
+            this.TrapMenuItem = Item("&Trap receiver", null);
+            this.ViewMenuItem = new ToolStripMenuItem("&View", null, this.FindMenuItem, this.SearchMenuItem, this.TrapMenuItem);
+            this.SettingsMenuItem = Item("&Settings...", this.SettingsMenuItem_Click);
+            this.OptionsMenuItem = Item("&Options...", this.SettingsMenuItem_Click);
+            this.ToolsSeparator = new ToolStripSeparator();
+            this.UsersMenuItem = Item("&Users...", this.UsersMenuItem_Click);
+            this.ToolsMenuItem = new ToolStripMenuItem("&Tools", null, this.SettingsMenuItem, this.OptionsMenuItem, this.ToolsSeparator, this.UsersMenuItem);
+            this.WindowMenuItem = Item("&Window", null);
+            this.HelpMenuItem = Item("&Help", this.HelpMenuItem_Click);
+            this.AboutMenuItem = Item("&About...", this.AboutMenuItem_Click);
+            this.MainMenu = new MenuStrip();
+            this.MainMenu.Items.AddRange(new ToolStripItem[] { new ToolStripMenuItem("&File", null, this.LoadMibMenuItem, this.OpenMenuItem, this.FileSeparator, this.PrintMenuItem, this.ExportMenuItem, this.ImportMenuItem, this.ExitMenuItem), this.ViewMenuItem, this.ToolsMenuItem, this.WindowMenuItem, new ToolStripMenuItem("&Help", null, this.HelpMenuItem, this.AboutMenuItem) });
+
+            this.MainTabs = Fill(this, new TabControl(), DockStyle.Fill);
+            this.StatusLabel = Fill(this, new Label(), DockStyle.Bottom, "Ready");
+            this.Controls.Add(this.MainMenu);
+            this.MainMenuStrip = this.MainMenu;
+            this.BrowseTab = Tab("Browse");
+            this.TrapTab = Tab("Traps");
+            this.PollTab = Tab("Poll");
+            this.V3Tab = Tab("SNMPv3");
+            this.SecurityTab = Tab("Security");
+            this.LogTab = Tab("Log");
+            this.AboutTab = Tab("About");
+
+            // Browse tab: request area on top, MIB tree left, node details and results right.
+            this.MainSplitContainer = Fill(this.BrowseTab, new SplitContainer(), DockStyle.Fill);
+            this.RequestGroupBox = Fill(this.BrowseTab, new GroupBox(), DockStyle.Top, "Agent (host, port)");
+            this.RequestGroupBox.Height = 70;
+            this.HostTextBox = Put(this.RequestGroupBox, new TextBox(), null, 10, 30, 140);
+            this.PortTextBox = Put(this.RequestGroupBox, new TextBox(), null, 155, 30, 50);
+            this.CommunityLabel = Put(this.RequestGroupBox, new Label(), "Community:", 215, 33, 75);
+            this.CommunityTextBox = Put(this.RequestGroupBox, new TextBox(), null, 290, 30, 100);
+            this.V1RadioButton = Put(this.RequestGroupBox, new RadioButton(), "v1", 400, 30, 45);
+            this.V2RadioButton = Put(this.RequestGroupBox, new RadioButton(), "v2c", 445, 30, 50);
+            this.EnableCheckBox = Put(this.RequestGroupBox, new CheckBox(), "v3", 500, 30, 45);
+            this.ConnectButton = Put(this.RequestGroupBox, new Button(), "Connect", 550, 29, 80);
+            this.SettingsGroupBox = Fill(this.RequestGroupBox, new GroupBox(), DockStyle.Right, "Request");
+            this.SettingsGroupBox.Width = 350;
+            this.TimeoutLabel = Put(this.SettingsGroupBox, new Label(), "Timeout:", 8, 19, 58);
+            this.TimeoutTextBox = Put(this.SettingsGroupBox, new TextBox(), null, 66, 16, 35);
+            this.RetryLabel = Put(this.SettingsGroupBox, new Label(), "Retries:", 110, 19, 52);
+            this.RetryTextBox = Put(this.SettingsGroupBox, new TextBox(), null, 162, 16, 35);
+            this.MaxRepLabel = Put(this.SettingsGroupBox, new Label(), "Max repetitions:", 205, 19, 102);
+            this.MaxRepTextBox = Put(this.SettingsGroupBox, new TextBox(), null, 307, 16, 35);
+            this.MainSplitContainer.FixedPanel = FixedPanel.Panel1;
+            this.MibTreeGroupBox = Fill(this.MainSplitContainer.Panel1, new GroupBox(), DockStyle.Fill, "MIB tree");
+            this.TreeImageList = new ImageList(this.Components);
+            this.MibTree = Fill(this.MibTreeGroupBox, new TreeView(), DockStyle.Fill);
+            this.MibTree.HideSelection = false;
+            this.MibTree.AfterSelect += new TreeViewEventHandler(this.MibTree_AfterSelect);
+            this.TreeGroupBox = Fill(this.MainSplitContainer.Panel1, new GroupBox(), DockStyle.Top, "Search (View > Find) / Resolve");
+            this.TreeGroupBox.Height = 80;
+            this.SearchTextBox = Put(this.TreeGroupBox, new TextBox(), null, 8, 20, 210);
+            this.OidInputTextBox = Put(this.TreeGroupBox, new TextBox(), null, 8, 48, 210);
+            this.ResolveButton = Put(this.TreeGroupBox, new Button(), "Resolve", 224, 47, 80);
+            this.ResolveButton.Click += new System.EventHandler(this.ResolveButton_Click);
+            this.DetailSplitContainer = Fill(this.MainSplitContainer.Panel2, new SplitContainer(), DockStyle.Fill);
+            this.DetailSplitContainer.Orientation = Orientation.Horizontal;
+            this.DetailSplitContainer.FixedPanel = FixedPanel.Panel1;
+            this.ValuesGroupBox = Fill(this.DetailSplitContainer.Panel1, new GroupBox(), DockStyle.Fill, "Node");
+            this.ValuesGroupBox.Padding = new Padding(3, 48, 3, 3);
+            this.DetailsGrid = Fill(this.ValuesGroupBox, new DataGridView(), DockStyle.Fill);
+            this.DetailsGrid.Columns.Add("Name", "Name");
+            this.DetailsGrid.Columns.Add("Value", "Value");
+            this.DetailsGrid.Columns[0].ReadOnly = true;
+            this.DetailsGrid.Columns[1].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
+            this.DetailsGrid.AllowUserToAddRows = false;
+            this.DetailsGrid.RowHeadersVisible = false;
+            this.OidLabel = Put(this.ValuesGroupBox, new Label(), "OID:", 8, 23, 35);
+            this.OidTextBox = Put(this.ValuesGroupBox, new TextBox(), null, 43, 20, 210);
+            this.NameLabel = Put(this.ValuesGroupBox, new Label(), "Name:", 260, 23, 45);
+            this.NameTextBox = Put(this.ValuesGroupBox, new TextBox(), null, 305, 20, 150);
+            this.ValueLabel = Put(this.ValuesGroupBox, new Label(), "Value: edit the last row; Set sends it", 465, 23, 200);
+            this.ResultGroupBox = Fill(this.DetailSplitContainer.Panel2, new GroupBox(), DockStyle.Fill, "Results");
+            this.ResultTree = Fill(this.ResultGroupBox, new TreeView(), DockStyle.Fill);
+            this.ResultPanel = Fill(this.ResultGroupBox, new Panel(), DockStyle.Top);
+            this.ResultPanel.Height = 62;
+            this.GetButton = Put(this.ResultPanel, new Button(), "Get", 3, 3, 75);
+            this.NextButton = Put(this.ResultPanel, new Button(), "Next", 81, 3, 75);
+            this.PreviousButton = Put(this.ResultPanel, new Button(), "Previous", 159, 3, 75);
+            this.SetButton = Put(this.ResultPanel, new Button(), "Set", 237, 3, 75);
+            this.WalkButton = Put(this.ResultPanel, new Button(), "Walk", 315, 3, 75);
+            this.StopButton = Put(this.ResultPanel, new Button(), "Stop", 393, 3, 75);
+            this.PrintLabel = Put(this.ResultPanel, new Label(), "Print results:", 3, 36, 85);
+            this.PageLabel = Put(this.ResultPanel, new Label(), "lines per page", 128, 36, 90);
+            this.PageMaskedBox = Put(this.ResultPanel, new MaskedTextBox("000"), "50", 90, 33, 35);
+            this.PageMaskedBox.TextMaskFormat = MaskFormat.ExcludePromptAndLiterals;
+            this.PageMaskedBox.PromptChar = ' ';
+            this.PrintButton = Put(this.ResultPanel, new Button(), "Print...", 220, 32, 75);
+            this.PrintButton.Click += new System.EventHandler(this.PrintButton_Click);
+            this.CloseButton = Put(this.ResultPanel, new Button(), "Close", 393, 32, 75);
+            this.CloseButton.Click += new System.EventHandler(this.CloseButton_Click);
+            this.PrintDocument = new System.Drawing.Printing.PrintDocument();
+            this.PrintDocument.BeginPrint += new System.Drawing.Printing.PrintEventHandler(this.PrintDocument_BeginPrint);
+            this.PrintDocument.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(this.PrintDocument_PrintPage);
+            this.PrintDialog = new PrintDialog();
+            this.PrintDialog.Document = this.PrintDocument;
+
+            // Trap tab
+            this.TrapGroupBox = Fill(this.TrapTab, new GroupBox(), DockStyle.Fill, "Received traps");
+            this.TrapGroupBox.Padding = new Padding(3, 50, 3, 3);
+            this.TrapGrid = Fill(this.TrapGroupBox, new DataGridView(), DockStyle.Fill);
+            this.TrapGrid.ReadOnly = true;
+            this.TrapGrid.AllowUserToAddRows = false;
+            this.TrapGrid.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
+            this.TrapLabel = Put(this.TrapGroupBox, new Label(), "Port:", 8, 23, 38);
+            this.PortMaskedBox = Put(this.TrapGroupBox, new MaskedTextBox("00000"), "162", 46, 20, 50);
+            this.PortMaskedBox.TextMaskFormat = MaskFormat.ExcludePromptAndLiterals;
+            this.PortMaskedBox.PromptChar = ' ';
+            this.FilterLabel = Put(this.TrapGroupBox, new Label(), "Trap:", 110, 23, 38);
+            this.FilterTextBox = Put(this.TrapGroupBox, new TextBox(), null, 148, 20, 140);
+            this.SourceLabel = Put(this.TrapGroupBox, new Label(), "Source:", 298, 23, 50);
+            this.SourceTextBox = Put(this.TrapGroupBox, new TextBox(), null, 348, 20, 110);
+            this.FilterButton = Put(this.TrapGroupBox, new Button(), "Filter", 465, 19, 70);
+            this.ClearButton = Put(this.TrapGroupBox, new Button(), "Clear", 540, 19, 70);
+            this.ExportButton = Put(this.TrapGroupBox, new Button(), "Export...", 630, 19, 75);
+            this.ExportButton.Click += new System.EventHandler(this.ExportButton_Click);
+            this.ImportButton = Put(this.TrapGroupBox, new Button(), "Import...", 710, 19, 75);
+            this.ImportButton.Click += new System.EventHandler(this.ImportButton_Click);
+
+            // Poll tab
+            this.PollGroupBox = Fill(this.PollTab, new GroupBox(), DockStyle.Fill, "Poll the current OID or the added ones into a graph");
+            this.RepeatCheckBox = Put(this.PollGroupBox, new CheckBox(), "Repeat every (seconds):", 8, 25, 170);
+            this.IntervalTextBox = Put(this.PollGroupBox, new TextBox(), "5", 180, 25, 45);
+            this.AddButton = Put(this.PollGroupBox, new Button(), "Add OID", 240, 24, 80);
+            this.StartPollButton = Put(this.PollGroupBox, new Button(), "Start", 325, 24, 80);
+            this.StopPollButton = Put(this.PollGroupBox, new Button(), "Stop", 410, 24, 80);
+
+            // SNMPv3 tab
+            this.V3GroupBox = Fill(this.V3Tab, new GroupBox(), DockStyle.Fill, "SNMPv3 user");
+            this.UserLabel = Put(this.V3GroupBox, new Label(), "User name:", 8, 28, 90);
+            this.UserNameTextBox = Put(this.V3GroupBox, new TextBox(), null, 100, 25, 160);
+            this.BrowseButton = Put(this.V3GroupBox, new Button(), "Users...", 270, 24, 80);
+            this.ContextLabel = Put(this.V3GroupBox, new Label(), "Context:", 8, 58, 90);
+            this.ContextTextBox = Put(this.V3GroupBox, new TextBox(), null, 100, 55, 160);
+            this.EngineIdLabel = Put(this.V3GroupBox, new Label(), "Engine ID:", 8, 88, 90);
+            this.EngineIdTextBox = Put(this.V3GroupBox, new TextBox(), null, 100, 85, 250);
+            this.ApplyButton = Put(this.V3GroupBox, new Button(), "Apply", 100, 120, 80);
+
+            // Security tab
+            this.AuthGroupBox = Fill(this.SecurityTab, new GroupBox(), DockStyle.Fill, "Security");
+            this.SecurityLabel = Put(this.AuthGroupBox, new Label(), "Level:", 8, 28, 110);
+            this.NoAuthCheckBox = Put(this.AuthGroupBox, new CheckBox(), "noAuthNoPriv", 120, 25, 110);
+            this.AuthOnlyCheckBox = Put(this.AuthGroupBox, new CheckBox(), "authNoPriv", 235, 25, 100);
+            this.AuthPrivCheckBox = Put(this.AuthGroupBox, new CheckBox(), "authPriv", 340, 25, 100);
+            this.AuthLabel = Put(this.AuthGroupBox, new Label(), "Auth password:", 8, 58, 110);
+            this.AuthPassTextBox = Put(this.AuthGroupBox, new TextBox(), null, 120, 55, 160);
+            this.AuthPassTextBox.PasswordChar = '*';
+            this.AuthCheckBox = Put(this.AuthGroupBox, new CheckBox(), "SHA (else MD5)", 290, 55, 130);
+            this.PrivLabel = Put(this.AuthGroupBox, new Label(), "Priv password:", 8, 88, 110);
+            this.PrivPassTextBox = Put(this.AuthGroupBox, new TextBox(), null, 120, 85, 160);
+            this.PrivPassTextBox.PasswordChar = '*';
+            this.PrivCheckBox = Put(this.AuthGroupBox, new CheckBox(), "DES", 290, 85, 130);
+
+            // Log tab: settings and mail on top, the log below.
+            this.LogSplitContainer = Fill(this.LogTab, new SplitContainer(), DockStyle.Fill);
+            this.LogSplitContainer.Orientation = Orientation.Horizontal;
+            this.LogSplitContainer.FixedPanel = FixedPanel.Panel1;
+            this.LogGroupBox = Fill(this.LogSplitContainer.Panel1, new GroupBox(), DockStyle.Fill, "Log");
+            this.LogLabel = Put(this.LogGroupBox, new Label(), "Filter:", 8, 23, 90);
+            this.LogFilterTextBox = Put(this.LogGroupBox, new TextBox(), null, 100, 20, 160);
+            this.ToLabel = Put(this.LogGroupBox, new Label(), "Log to file:", 270, 23, 85);
+            this.LogPathTextBox = Put(this.LogGroupBox, new TextBox(), null, 355, 20, 250);
+            this.LogSizeLabel = Put(this.LogGroupBox, new Label(), "Mail at KB:", 615, 23, 75);
+            this.LogSizeTextBox = Put(this.LogGroupBox, new TextBox(), null, 690, 20, 60);
+            this.SmtpLabel = Put(this.LogGroupBox, new Label(), "SMTP server:", 8, 53, 90);
+            this.SmtpTextBox = Put(this.LogGroupBox, new TextBox(), null, 100, 50, 160);
+            this.FromLabel = Put(this.LogGroupBox, new Label(), "From:", 270, 53, 85);
+            this.FromTextBox = Put(this.LogGroupBox, new TextBox(), null, 355, 50, 250);
+            this.DateLabel = Put(this.LogGroupBox, new Label(), "Not mailed yet", 615, 53, 200);
+            this.RecipientLabel = Put(this.LogGroupBox, new Label(), "To:", 8, 83, 90);
+            this.RecipientTextBox = Put(this.LogGroupBox, new TextBox(), null, 100, 80, 160);
+            this.SubjectLabel = Put(this.LogGroupBox, new Label(), "Subject:", 270, 83, 85);
+            this.SubjectTextBox = Put(this.LogGroupBox, new TextBox(), null, 355, 80, 250);
+            this.AttachLabel = Put(this.LogGroupBox, new Label(), "Attach file:", 8, 113, 90);
+            this.AttachTextBox = Put(this.LogGroupBox, new TextBox(), null, 100, 110, 160);
+            this.BodyLabel = Put(this.LogGroupBox, new Label(), "Body:", 270, 113, 85);
+            this.BodyTextBox = Put(this.LogGroupBox, new TextBox(), null, 355, 110, 395);
+            this.LogTextBox = Fill(this.LogSplitContainer.Panel2, new TextBox(), DockStyle.Fill);
+            this.LogTextBox.Multiline = true;
+            this.LogTextBox.ReadOnly = true;
+            this.LogTextBox.ScrollBars = ScrollBars.Both;
+
+            // About tab with the licence area
+            this.HeaderLabel = Put(this.AboutTab, new Label(), "MibReader - SNMP MIB browser", 20, 20, 600, 30);
+            this.HeaderLabel.Font = new System.Drawing.Font(this.Font.FontFamily, 14, System.Drawing.FontStyle.Bold);
+            this.VersionLabel = Put(this.AboutTab, new Label(), "Version " + Application.ProductVersion, 20, 55, 600);
+            this.CopyrightLabel = Put(this.AboutTab, new Label(), "Copyright (c) the MibReader authors", 20, 80, 600);
+            this.HintLabel = Put(this.AboutTab, new Label(), "Without a licence only this tab works. Enter your key and press Register.", 20, 105, 600);
+            this.LicenseGroupBox = Put(this.AboutTab, new GroupBox(), "Licence", 20, 135, 600, 170);
+            this.LicensePanel = Fill(this.LicenseGroupBox, new Panel(), DockStyle.Fill);
+            this.LicenseLabel = Put(this.LicensePanel, new Label(), "State:", 8, 8, 80);
+            this.LicenseTextBox = Put(this.LicensePanel, new TextBox(), null, 90, 5, 490, 55);
+            this.LicenseTextBox.Multiline = true;
+            this.LicenseTextBox.ReadOnly = true;
+            this.KeyLabel = Put(this.LicensePanel, new Label(), "Key:", 8, 73, 80);
+            this.KeyTextBox = Put(this.LicensePanel, new TextBox(), null, 90, 70, 490);
+            this.RegisterButton = Put(this.LicensePanel, new Button(), "Register", 90, 102, 90);
+            this.RegisterButton.Click += new System.EventHandler(this.RegisterButton_Click);
+            this.LicenseButton = Put(this.LicensePanel, new Button(), "Check key", 185, 102, 90);
+            this.LicenseButton.Click += new System.EventHandler(this.RegisterButton_Click);
+
+            this.Text = "MibReader";
+            this.Load += new System.EventHandler(this.MibViewer_Load);
+            this.FormClosed += new FormClosedEventHandler(this.MibViewer_FormClosed);
+        }
+
+        /// <summary>The tab pages have their size only now.</summary>
+        private void MibViewer_Load(object sender, EventArgs e)
+        {
+            MainSplitContainer.SplitterDistance = 320;
+            DetailSplitContainer.SplitterDistance = 300;
+            LogSplitContainer.SplitterDistance = 150;
+        }
+
+        private static ToolStripMenuItem Item(string text, System.EventHandler click)
+        {
+            ToolStripMenuItem item = new ToolStripMenuItem(text);
+            if (click != null)
+            {
+                item.Click += click;
+            }
+            return item;
+        }
+
+        private TabPage Tab(string text)
+        {
+            TabPage tab = new TabPage(text);
+            MainTabs.TabPages.Add(tab);
+            return tab;
+        }
+
+        private static T Fill<T>(Control parent, T control, DockStyle dock, string text = null) where T : Control
+        {
+            control.Dock = dock;
+            control.Text = text;
+            parent.Controls.Add(control);
+            return control;
+        }
+
+        private static T Put<T>(Control parent, T control, string text, int x, int y, int width, int height = 23) where T : Control
+        {
+            control.SetBounds(x, y, width, height);
+            control.Text = text;
+            parent.Controls.Add(control);
+            return control;
+        }
+
+        private int PrintPage;
+        private ArrayList PrintLines;
+
+        /// <summary>Shows the licence state; without a licence only the About tab and the menu items not reaching a tab work.</summary>
+        private void ShowLicense(License license)
+        {
+            ProductLicense product = license as ProductLicense;
+            LicenseTextBox.Text = product == null ? "Not licensed." : "Licensed to " + product.Holder + ", " + product.Product + " edition " + product.Edition + ".";
+            foreach (TabPage tab in MainTabs.TabPages)
+            {
+                tab.Enabled = product != null || tab == AboutTab;
+            }
+            foreach (ToolStripItem item in new ToolStripItem[] { LoadMibMenuItem, OpenMenuItem, PrintMenuItem, ExportMenuItem, ImportMenuItem, ViewMenuItem, ToolsMenuItem, WindowMenuItem })
+            {
+                item.Enabled = product != null;
+            }
+            if (product == null)
+            {
+                MainTabs.SelectedTab = AboutTab;
+            }
+        }
+
+        private void RegisterButton_Click(object sender, EventArgs e)
+        {
+            string refusal = Register(KeyTextBox.Text.Trim());
+            if (refusal != null)
+            {
+                MessageBox.Show(this, refusal, Text);
+            }
+        }
+
+        /// <summary>Stores and checks a licence key; returns the refusal (also in StatusLabel), or null when it is valid.</summary>
+        internal string Register(string key)
+        {
+            if (key.Length == 0)
+            {
+                return Status(HelpAboutDialog.ValueEmptyMessage);
+            }
+            MibLicenseProvider.StoreKey(key);
+            License license;
+            LicenseManager.IsValid(typeof(MibViewerLic), this, out license);
+            ShowLicense(license);
+            return license == null ? Status("The licence key is not valid.") : null;
+        }
+
+        private string Status(string text)
+        {
+            StatusLabel.Text = text;
+            return text;
+        }
+
+        /// <summary>Fills the request boxes from the static Settings fields.</summary>
+        internal void LoadRequestFields()
+        {
+            HostTextBox.Text = Settings.strIP;
+            PortTextBox.Text = Settings.intPort;
+            CommunityTextBox.Text = Settings.strCommunity;
+            TimeoutTextBox.Text = Settings.intTimeOut.ToString();
+            RetryTextBox.Text = Settings.intReTry.ToString();
+            MaxRepTextBox.Text = Settings.intMaxRepetitions.ToString();
+            V1RadioButton.Checked = Settings.intVersion == 0;
+            V2RadioButton.Checked = Settings.intVersion != 0;
+            EnableCheckBox.Checked = Settings.intVersion == 3;
+            UserNameTextBox.Text = Settings.strUserName;
+            ContextTextBox.Text = Settings.strContentName;
+            AuthPassTextBox.Text = Settings.strAuthPass;
+            PrivPassTextBox.Text = Settings.strEncrPass;
+            NoAuthCheckBox.Checked = Settings.intSecurityLevel == 0;
+            AuthOnlyCheckBox.Checked = Settings.intSecurityLevel == 1;
+            AuthPrivCheckBox.Checked = Settings.intSecurityLevel == 3;
+            AuthCheckBox.Checked = Settings.intAuthMethod == 1;
+            PrivCheckBox.Checked = Settings.intEncrMethod == 0;
+        }
+
+        private void LoadMibMenuItem_Click(object sender, EventArgs e)
+        {
+            using (OpenFileDialog dialog = new OpenFileDialog())
+            {
+                dialog.InitialDirectory = Settings.strMibFileDir;
+                if (dialog.ShowDialog(this) == DialogResult.OK)
+                {
+                    LoadMib(dialog.FileName);
+                }
+            }
+        }
+
+        private void OpenMenuItem_Click(object sender, EventArgs e)
+        {
+            using (FolderBrowserDialog dialog = new FolderBrowserDialog())
+            {
+                dialog.SelectedPath = Settings.strMibFileDir;
+                if (dialog.ShowDialog(this) == DialogResult.OK)
+                {
+                    ArrayList errors = new ArrayList();
+                    ShowModules(mibOps.loadMibDirectory(dialog.SelectedPath, errors), errors);
+                }
+            }
+        }
+
+        internal bool LoadMib(string fileName)
+        {
+            ArrayList errors = new ArrayList();
+            return ShowModules(mibOps.loadMibModules(fileName, errors), errors);
+        }
+
+        /// <summary>Adds the modules to MibTree (nodes, textual conventions, traps) and reports the errors.</summary>
+        private bool ShowModules(ArrayList modules, ArrayList errors)
+        {
+            MibTree.BeginUpdate();
+            foreach (MibModule module in modules)
+            {
+                MibTree.Nodes.RemoveByKey(module.name);
+                TreeNode item = MibTree.Nodes.Add(module.name, module.name);
+                foreach (MibNode root in module.rootNodes)
+                {
+                    AddNode(item.Nodes, root, module.name);
+                }
+                AddItems(item, "Textual conventions", module.tcList);
+                AddItems(item, "Traps", module.trapList);
+            }
+            MibTree.EndUpdate();
+            string text = modules.Count + " module(s) loaded.";
+            foreach (ErrorObject error in errors)
+            {
+                text += " Line " + error.lineNo + ", column " + error.colNo + ": " + error.error;
+            }
+            Status(text);
+            if (errors.Count > 0 && Visible)
+            {
+                MessageBox.Show(this, text, Text);
+            }
+            return modules.Count > 0;
+        }
+
+        private static void AddNode(TreeNodeCollection items, MibNode node, string moduleName)
+        {
+            TreeNode item = items.Add(node.label + "(" + node.subid + ")");
+            item.Tag = node;
+            foreach (MibNode child in node.childList ?? new ArrayList())
+            {
+                if (child.moduleName == moduleName)
+                {
+                    AddNode(item.Nodes, child, moduleName);
+                }
+            }
+        }
+
+        private static void AddItems(TreeNode module, string title, Hashtable items)
+        {
+            if (items == null || items.Count == 0)
+            {
+                return;
+            }
+            TreeNode group = module.Nodes.Add(title);
+            ArrayList names = new ArrayList(items.Keys);
+            names.Sort();
+            foreach (string name in names)
+            {
+                group.Nodes.Add(name).Tag = items[name];
+            }
+        }
+
+        private void MibTree_AfterSelect(object sender, TreeViewEventArgs e)
+        {
+            CurrentNode = e.Node.Tag as MibNode;
+            CurrentTc = e.Node.Tag as MibTC;
+            CurrentTrap = e.Node.Tag as MibTrap;
+            DetailsGrid.Rows.Clear();
+            OidTextBox.Text = CurrentNode == null ? "" : CurrentNode.oid_string;
+            NameTextBox.Text = CurrentNode != null ? CurrentNode.label : CurrentTc != null ? CurrentTc.name : CurrentTrap != null ? CurrentTrap.name : "";
+            if (CurrentNode != null)
+            {
+                MibNode node = CurrentNode;
+                Details("Name", node.label, "OID", node.oid_string, "Module", node.moduleName, "Type", node.macroType, "Syntax", SyntaxText(node.syntax),
+                    "Access", node.syntax == null ? null : MIBConstants.accessStr[node.node_access], "Status", node.status == null ? null : MIBConstants.statusStr[node.node_status],
+                    "Units", node.units, "Index", node.indexNames == null ? null : (node.bisImplied ? "IMPLIED " : "") + string.Join(", ", (string[])node.indexNames.ToArray(typeof(string))),
+                    "Augments", node.augmentStr, "Defval", node.defval, "Objects", node.objectNames, "Description", node.description, "Reference", node.reference);
+                DetailsGrid.Rows.Add("Value", "");
+            }
+            else if (CurrentTc != null)
+            {
+                Details("Name", CurrentTc.name, "Syntax", SyntaxText(CurrentTc.syntax ?? CurrentTc), "Display hint", CurrentTc.displayHint, "Status", CurrentTc.status, "Description", CurrentTc.description, "Reference", CurrentTc.reference);
+            }
+            else if (CurrentTrap != null)
+            {
+                Details("Name", CurrentTrap.name, "Module", CurrentTrap.moduleName, "Enterprise", CurrentTrap.enterpriseString, "Trap number", CurrentTrap.value.ToString(),
+                    "Variables", CurrentTrap.variables == null ? null : string.Join(", ", (string[])CurrentTrap.variables.ToArray(typeof(string))), "Description", CurrentTrap.description, "Reference", CurrentTrap.reference);
+            }
+        }
+
+        /// <summary>Adds read-only rows from name, value pairs, skipping null values.</summary>
+        private void Details(params string[] pairs)
+        {
+            for (int i = 0; i < pairs.Length; i += 2)
+            {
+                if (pairs[i + 1] != null)
+                {
+                    DetailsGrid.Rows[DetailsGrid.Rows.Add(pairs[i], pairs[i + 1])].ReadOnly = true;
+                }
+            }
+        }
+
+        /// <summary>Type name with enumerations or ranges, e.g. "INTEGER { up(1), down(2) }", "DisplayString (SIZE (0..255))".</summary>
+        private static string SyntaxText(LeafSyntax syntax)
+        {
+            if (syntax == null)
+            {
+                return null;
+            }
+            int type = syntax.type;
+            string text = type >= MIBConstants.INTEGER && type <= MIBConstants.COUNTER64 ? MIBConstants.numericStr[type - MIBConstants.INTEGER]
+                : type >= MIBConstants.OCTETSTRING && type <= MIBConstants.NULL ? MIBConstants.alphaStr[type - MIBConstants.OCTETSTRING]
+                : type == MIBConstants.OBJECT_IDENTIFIER ? "OBJECT IDENTIFIER" : type == MIBConstants.SEQUENCE ? "SEQUENCE OF" : "";
+            text = syntax.name == null ? text : type == MIBConstants.SEQUENCE ? text + " " + syntax.name : syntax.name + (text == "" ? "" : " (" + text + ")");
+            RangeList range = syntax.range;
+            if (range != null && range.labelcount > 0)
+            {
+                string[] labels = new string[range.labelcount];
+                for (int i = 0; i < labels.Length; i++)
+                {
+                    labels[i] = range.labels[i] + "(" + range.values[i] + ")";
+                }
+                text += " { " + string.Join(", ", labels) + " }";
+            }
+            if (range != null && range.rangecount > 0)
+            {
+                string[] ranges = new string[range.rangecount];
+                for (int i = 0; i < ranges.Length; i++)
+                {
+                    ranges[i] = range.min[i] == range.max[i] ? range.min[i].ToString() : range.min[i] + ".." + range.max[i];
+                }
+                text += range.addSizeTag ? " (SIZE (" + string.Join(" | ", ranges) + "))" : " (" + string.Join(" | ", ranges) + ")";
+            }
+            return text;
+        }
+
+        private void FindMenuItem_Click(object sender, EventArgs e)
+        {
+            Find(SearchTextBox.Text);
+        }
+
+        /// <summary>Selects the next node (after the selection, wrapping) whose name contains the text; false and a status message if none.</summary>
+        internal bool Find(string text)
+        {
+            ArrayList items = TreeItems(MibTree.Nodes, new ArrayList());
+            int start = items.IndexOf(MibTree.SelectedNode) + 1;
+            for (int i = 0; i < items.Count; i++)
+            {
+                TreeNode item = (TreeNode)items[(start + i) % items.Count];
+                if (item.Tag is MibNode && ((MibNode)item.Tag).label.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0)
+                {
+                    MibTree.SelectedNode = item;
+                    return true;
+                }
+            }
+            Status("No node name contains \"" + text + "\".");
+            return false;
+        }
+
+        private static ArrayList TreeItems(TreeNodeCollection items, ArrayList all)
+        {
+            foreach (TreeNode item in items)
+            {
+                all.Add(item);
+                TreeItems(item.Nodes, all);
+            }
+            return all;
+        }
+
+        private void ResolveButton_Click(object sender, EventArgs e)
+        {
+            Resolve(OidInputTextBox.Text.Trim());
+        }
+
+        /// <summary>Translates a numeric OID to its name with instance, or a name to its numeric OID, and selects the node; null and a status message if unknown.</summary>
+        internal string Resolve(string input)
+        {
+            bool numeric = input.Length > 0 && char.IsDigit(input[0]);
+            string result = numeric ? mibOps.translateToNames(input) : mibOps.translateToNumbers(input);
+            if (result == null)
+            {
+                Status("Unknown OID or name: " + input);
+                return null;
+            }
+            MibNode node = mibOps.getNearestNode(numeric ? input : result);
+            foreach (TreeNode item in TreeItems(MibTree.Nodes, new ArrayList()))
+            {
+                if (item.Tag == node)
+                {
+                    MibTree.SelectedNode = item;
+                }
+            }
+            Status(input + " = " + result);
+            return result;
+        }
+
+        private void PrintButton_Click(object sender, EventArgs e)
+        {
+            if (PrintDialog.ShowDialog(this) == DialogResult.OK)
+            {
+                PrintDocument.Print();
+            }
+        }
+
+        private void PrintDocument_BeginPrint(object sender, System.Drawing.Printing.PrintEventArgs e)
+        {
+            PrintPage = 0;
+            PrintLines = new ArrayList();
+            foreach (TreeNode item in TreeItems(ResultTree.Nodes, new ArrayList()))
+            {
+                PrintLines.Add(item.Text);
+            }
+            if (PrintLines.Count == 0)
+            {
+                foreach (DataGridViewRow row in DetailsGrid.Rows)
+                {
+                    PrintLines.Add(row.Cells[0].Value + ": " + row.Cells[1].Value);
+                }
+            }
+        }
+
+        /// <summary>Prints a header line and PageMaskedBox lines (default 50) per page.</summary>
+        private void PrintDocument_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
+        {
+            int perPage;
+            if (!int.TryParse(PageMaskedBox.Text, out perPage) || perPage < 1)
+            {
+                perPage = 50;
+            }
+            int pages = Math.Max(1, (PrintLines.Count + perPage - 1) / perPage);
+            float y = e.MarginBounds.Top, height = Font.GetHeight(e.Graphics);
+            e.Graphics.DrawString(Text + " - " + (ResultTree.Nodes.Count > 0 ? "results" : NameTextBox.Text) + " - " + DateTime.Now + " - page " + ++PrintPage + " of " + pages, Font, System.Drawing.Brushes.Black, e.MarginBounds.Left, y);
+            for (int i = (PrintPage - 1) * perPage; i < Math.Min(PrintLines.Count, PrintPage * perPage); i++)
+            {
+                y += height;
+                e.Graphics.DrawString((string)PrintLines[i], Font, System.Drawing.Brushes.Black, e.MarginBounds.Left, y + height);
+            }
+            e.HasMorePages = PrintPage < pages;
+        }
+
+        private void ExportButton_Click(object sender, EventArgs e)
+        {
+            using (SaveFileDialog dialog = new SaveFileDialog())
+            {
+                dialog.Filter = "XML files|*.xml";
+                if (dialog.ShowDialog(this) == DialogResult.OK)
+                {
+                    Export(dialog.FileName);
+                }
+            }
+        }
+
+        /// <summary>Writes the trap table, or the result lines if it is empty, with its schema.</summary>
+        internal void Export(string fileName)
+        {
+            System.Data.DataTable table = DataTable;
+            if (table.Rows.Count == 0)
+            {
+                table = new System.Data.DataTable("Results");
+                table.Columns.Add("Result");
+                foreach (TreeNode item in ResultTree.Nodes)
+                {
+                    table.Rows.Add(item.Text);
+                }
+            }
+            table.WriteXml(fileName, System.Data.XmlWriteMode.WriteSchema);
+        }
+
+        private void ImportButton_Click(object sender, EventArgs e)
+        {
+            using (OpenFileDialog dialog = new OpenFileDialog())
+            {
+                dialog.Filter = "XML files|*.xml";
+                if (dialog.ShowDialog(this) == DialogResult.OK)
+                {
+                    try
+                    {
+                        Import(dialog.FileName);
+                    }
+                    catch (Exception ex)
+                    {
+                        MessageBox.Show(this, ex.Message, Text);
+                    }
+                }
+            }
+        }
+
+        /// <summary>Reads an exported file back: traps into the trap table, results into ResultTree.</summary>
+        internal void Import(string fileName)
+        {
+            System.Data.DataTable table = new System.Data.DataTable();
+            table.ReadXml(fileName);
+            if (table.TableName != DataTable.TableName)
+            {
+                foreach (System.Data.DataRow row in table.Rows)
+                {
+                    ResultTree.Nodes.Add((string)row[0]);
+                }
+                return;
+            }
+            DataTable.Clear();
+            DataTable.Merge(table);
+        }
+
+        private void SettingsMenuItem_Click(object sender, EventArgs e)
+        {
+            if (new Settings().ShowDialog(this) == DialogResult.OK)
+            {
+                LoadRequestFields();
+            }
+        }
+
+        private void UsersMenuItem_Click(object sender, EventArgs e)
+        {
+            new Users().ShowDialog(this);
+        }
+
+        private void HelpMenuItem_Click(object sender, EventArgs e)
+        {
+            new HelpAboutDialog().ShowDialog(this);
+        }
+
+        private void AboutMenuItem_Click(object sender, EventArgs e)
+        {
+            new AboutForm().ShowDialog(this);
+        }
+
+        private void CloseButton_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+
+        private void MibViewer_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            new XMLSettings().Save();
+        }
     }
 }
