@@ -459,7 +459,7 @@ namespace MibReader
             this.FormClosed += new FormClosedEventHandler(this.MibViewer_FormClosed);
         }
 
-        /// <summary>The tab pages have their size only now.</summary>
+        // The tab pages have their size only now.
         private void MibViewer_Load(object sender, EventArgs e)
         {
             MainSplitContainer.SplitterDistance = 320;
@@ -503,7 +503,6 @@ namespace MibReader
         private int PrintPage;
         private ArrayList PrintLines;
 
-        /// <summary>Shows the licence state; without a licence only the About tab and the menu items not reaching a tab work.</summary>
         private void ShowLicense(License license)
         {
             ProductLicense product = license as ProductLicense;
@@ -551,7 +550,6 @@ namespace MibReader
             return text;
         }
 
-        /// <summary>Fills the request boxes from the static Settings fields.</summary>
         internal void LoadRequestFields()
         {
             HostTextBox.Text = Settings.strIP;
@@ -605,7 +603,6 @@ namespace MibReader
             return ShowModules(mibOps.loadMibModules(fileName, errors), errors);
         }
 
-        /// <summary>Adds the modules to MibTree (nodes, textual conventions, traps) and reports the errors.</summary>
         private bool ShowModules(ArrayList modules, ArrayList errors)
         {
             MibTree.BeginUpdate();
@@ -690,7 +687,6 @@ namespace MibReader
             }
         }
 
-        /// <summary>Adds read-only rows from name, value pairs, skipping null values.</summary>
         private void Details(params string[] pairs)
         {
             for (int i = 0; i < pairs.Length; i += 2)
@@ -702,7 +698,6 @@ namespace MibReader
             }
         }
 
-        /// <summary>Type name with enumerations or ranges, e.g. "INTEGER { up(1), down(2) }", "DisplayString (SIZE (0..255))".</summary>
         private static string SyntaxText(LeafSyntax syntax)
         {
             if (syntax == null)
@@ -741,7 +736,7 @@ namespace MibReader
             Find(SearchTextBox.Text);
         }
 
-        /// <summary>Selects the next node (after the selection, wrapping) whose name contains the text; false and a status message if none.</summary>
+        /// <summary>Selects the next node whose name contains the text; none: false and a status message.</summary>
         internal bool Find(string text)
         {
             ArrayList items = TreeItems(MibTree.Nodes, new ArrayList());
@@ -774,7 +769,7 @@ namespace MibReader
             Resolve(OidInputTextBox.Text.Trim());
         }
 
-        /// <summary>Translates a numeric OID to its name with instance, or a name to its numeric OID, and selects the node; null and a status message if unknown.</summary>
+        /// <summary>Numeric OID -> name with instance, name -> numeric OID; selects the node. Unknown: null and a status message.</summary>
         internal string Resolve(string input)
         {
             bool numeric = input.Length > 0 && char.IsDigit(input[0]);
@@ -798,13 +793,20 @@ namespace MibReader
 
         private void PrintButton_Click(object sender, EventArgs e)
         {
-            if (PrintDialog.ShowDialog(this) == DialogResult.OK)
+            try
             {
-                PrintDocument.Print();
+                if (PrintDialog.ShowDialog(this) == DialogResult.OK)
+                {
+                    PrintDocument.Print();
+                }
+            }
+            catch (System.Drawing.Printing.InvalidPrinterException ex)
+            {
+                MessageBox.Show(this, ex.Message, Text);
             }
         }
 
-        private void PrintDocument_BeginPrint(object sender, System.Drawing.Printing.PrintEventArgs e)
+        internal void PrintDocument_BeginPrint(object sender, System.Drawing.Printing.PrintEventArgs e)
         {
             PrintPage = 0;
             PrintLines = new ArrayList();
@@ -821,8 +823,7 @@ namespace MibReader
             }
         }
 
-        /// <summary>Prints a header line and PageMaskedBox lines (default 50) per page.</summary>
-        private void PrintDocument_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
+        internal void PrintDocument_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
         {
             int perPage;
             if (!int.TryParse(PageMaskedBox.Text, out perPage) || perPage < 1)
