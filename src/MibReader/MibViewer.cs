@@ -569,7 +569,7 @@ namespace MibReader
             AuthOnlyCheckBox.Checked = Settings.intSecurityLevel == 1;
             AuthPrivCheckBox.Checked = Settings.intSecurityLevel == 3;
             AuthCheckBox.Checked = Settings.intAuthMethod == 1;
-            PrivCheckBox.Checked = Settings.intEncrMethod == 0;
+            PrivCheckBox.Checked = Settings.intSecurityLevel == 3;
         }
 
         private void LoadMibMenuItem_Click(object sender, EventArgs e)
