@@ -3,5 +3,15 @@ namespace SnmpSource
     internal class SnmpIntegerValue : SnmpValue
     {
         internal System.Int32 RawNumber;
+
+        public override System.String ToString()
+        {
+            return RawNumber.ToString();
+        }
+
+        internal override System.Byte[] Encode()
+        {
+            return Tlv(2, Int(RawNumber));
+        }
     }
 }

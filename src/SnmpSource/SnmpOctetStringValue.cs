@@ -3,5 +3,15 @@ namespace SnmpSource
     internal class SnmpOctetStringValue : SnmpValue
     {
         internal System.String RawText;
+
+        public override System.String ToString()
+        {
+            return RawText;
+        }
+
+        internal override System.Byte[] Encode()
+        {
+            return Tlv(4, Latin1.GetBytes(RawText));
+        }
     }
 }
