@@ -78,6 +78,7 @@ namespace SnmpSource
         public System.Byte[] Discover()
         {
             EngineId = new System.Byte[0];
+            synced = System.DateTime.Now;
             Request(0xA0, 0, 0, new System.String[0], null);
             return EngineId;
         }
@@ -113,12 +114,12 @@ namespace SnmpSource
             }
             System.Byte[] msg = SnmpValue.Tlv(type, Int(id), Int(nonRep), Int(maxRep), SnmpValue.Tlv(0x30, vbs));
             System.Int32 level = 0;
-            System.Boolean discovering = Version == 3 && EngineId != null && EngineId.Length == 0;
+            System.Boolean discovering = oids.Length == 0;
             System.Byte[] authKey = null;
             System.Byte[] privKey = null;
             if (Version == 3)
             {
-                if (EngineId == null || EngineId.Length > 0 && synced == default(System.DateTime))
+                if (!discovering && (EngineId == null || EngineId.Length == 0 || synced == default(System.DateTime)))
                 {
                     Discover();
                 }
