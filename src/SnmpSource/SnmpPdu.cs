@@ -97,6 +97,10 @@ namespace SnmpSource
         private System.Int32 boots;
         private System.Int32 time;
         private System.DateTime synced;
+        /// <summary>Localised keys, and the settings they were made from.</summary>
+        private System.Byte[] authKey;
+        private System.Byte[] privKey;
+        private System.String keyed;
 
         /// <summary>Sends one request of the PDU type given (v1, v2c or v3), with retries, and returns the answer's var bindings.</summary>
         private SnmpVarCollection Request(System.Int32 type, System.Int32 nonRep, System.Int32 maxRep, System.String[] oids, SnmpValue value)
@@ -115,8 +119,6 @@ namespace SnmpSource
             System.Byte[] msg = SnmpValue.Tlv(type, Int(id), Int(nonRep), Int(maxRep), SnmpValue.Tlv(0x30, vbs));
             System.Int32 level = 0;
             System.Boolean discovering = oids.Length == 0;
-            System.Byte[] authKey = null;
-            System.Byte[] privKey = null;
             if (Version == 3)
             {
                 if (!discovering && (EngineId == null || EngineId.Length == 0 || synced == default(System.DateTime)))
@@ -124,8 +126,13 @@ namespace SnmpSource
                     Discover();
                 }
                 level = discovering ? 0 : (System.Int32)Flags & 3;
-                authKey = level > 0 ? Key(AuthPassword) : null;
-                privKey = level == 3 ? Key(PrivPassword) : null;
+                System.String keys = level + AuthMethod.ToString() + AuthPassword + "\n" + PrivPassword + System.BitConverter.ToString(EngineId);
+                if (keys != keyed)
+                {
+                    authKey = level > 0 ? Key(AuthPassword) : null;
+                    privKey = level == 3 ? Key(PrivPassword) : null;
+                    keyed = keys;
+                }
                 System.Byte[] salt = new System.Byte[level == 3 ? 8 : 0];
                 msg = SnmpValue.Tlv(0x30, SnmpValue.Tlv(4, EngineId), SnmpValue.Tlv(4, SnmpValue.Latin1.GetBytes(ContextName)), msg);
                 if (level == 3)
