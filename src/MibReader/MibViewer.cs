@@ -670,10 +670,10 @@ namespace MibReader
             if (CurrentNode != null)
             {
                 MibNode node = CurrentNode;
-                Details("Name", node.label, "OID", node.oid_string, "Module", node.moduleName, "Type", node.macroType, "Syntax", SyntaxText(node.syntax),
+                Details("Name", node.label, "OID", node.oid_string, "Module", node.moduleName, "Syntax", SyntaxText(node.syntax),
                     "Access", node.syntax == null ? null : MIBConstants.accessStr[node.node_access], "Status", node.status == null ? null : MIBConstants.statusStr[node.node_status],
                     "Units", node.units, "Index", node.indexNames == null ? null : (node.bisImplied ? "IMPLIED " : "") + string.Join(", ", (string[])node.indexNames.ToArray(typeof(string))),
-                    "Augments", node.augmentStr, "Defval", node.defval, "Objects", node.objectNames, "Description", node.description, "Reference", node.reference);
+                    "Augments", node.augmentStr, "Defval", node.defval, "Description", node.description, "Reference", node.reference);
                 DetailsGrid.Rows.Add("Value", "");
             }
             else if (CurrentTc != null)
