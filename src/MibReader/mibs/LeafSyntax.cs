@@ -51,4 +51,40 @@ namespace MibReader.mibs
             return copy;
         }
     }
+
+    /// <summary>The BaseSyntax view of a LeafSyntax.</summary>
+    public partial class LeafSyntax : BaseSyntax
+    {
+        public void setRange(RangeList b)
+        {
+            range = b;
+        }
+
+        public RangeList getRange()
+        {
+            return range;
+        }
+
+        public string getName()
+        {
+            return name;
+        }
+
+        public int getType()
+        {
+            return type;
+        }
+
+        public BaseSyntax getSyntax()
+        {
+            return syntax;
+        }
+
+        /// <summary>Writes name and type to a; b is not used.</summary>
+        public void writeElements(System.IO.BinaryWriter a, System.IO.BinaryWriter b)
+        {
+            a.Write(name ?? "");
+            a.Write(type);
+        }
+    }
 }
