@@ -500,7 +500,7 @@ namespace MibReader.mibs.parser
             while (first != last)
             {
                 first = first.next;
-                s += " " + first.image;
+                s += (first.kind == COMMA ? "" : " ") + first.image;
             }
             return s;
         }

@@ -32,14 +32,15 @@ namespace MibReader.mibs.parser
                 if (c == '-' && peek() == '-')
                 {
                     ASCII_UCodeESC_CharStream.readChar();
-                    while ((c = ASCII_UCodeESC_CharStream.readChar()) != '\0' && c != '\n' && c != '\r' && !(c == '-' && peek() == '-'))
+                    // "--" ends the comment unless more dashes follow: a line of dashes is one comment
+                    while ((c = ASCII_UCodeESC_CharStream.readChar()) != '\0' && c != '\n' && c != '\r')
                     {
+                        if (c == '-' && peek() == '-' && ASCII_UCodeESC_CharStream.readChar() == '-' && peek() != '-')
+                        {
+                            break;
+                        }
                     }
-                    if (c == '-')
-                    {
-                        ASCII_UCodeESC_CharStream.readChar();
-                    }
-                    else
+                    if (c != '-')
                     {
                         ASCII_UCodeESC_CharStream.backup(1);
                     }
