@@ -374,12 +374,23 @@ namespace MibReader.mibs.parser
                 token = new Token();
                 while (!opt(EOF))
                 {
-                    modules.Add(module());
+                    try
+                    {
+                        modules.Add(module());
+                    }
+                    catch (System.FormatException e)
+                    {
+                        errors.Add(new ErrorObject { lineNo = lineNo, colNo = colNo, error = e.Message });
+                        while (!at(EOF) && !(at(NAME) && peek(2).kind == DEFINITIONS))
+                        {
+                            next();
+                        }
+                    }
                 }
             }
-            catch (System.Exception e) when (e is System.FormatException || e is System.IO.IOException)
+            catch (System.IO.IOException e)
             {
-                errors.Add(new ErrorObject { lineNo = lineNo, colNo = colNo, error = e.Message });
+                errors.Add(new ErrorObject { error = e.Message });
             }
             return modules;
         }
