@@ -510,8 +510,10 @@ namespace MibReader.mibs.parser
             string s = first.image;
             while (first != last)
             {
+                bool tight = first.kind == LPAREN || first.kind == DOTDOT;
                 first = first.next;
-                s += (first.kind == COMMA ? "" : " ") + first.image;
+                tight |= first.kind == COMMA || first.kind == LPAREN || first.kind == RPAREN || first.kind == DOTDOT;
+                s += (tight ? "" : " ") + first.image;
             }
             return s;
         }
