@@ -256,6 +256,7 @@ namespace MibReader
             this.SearchMenuItem = Item("&Search", this.FindMenuItem_Click);
             this.SearchMenuItem.ShortcutKeys = Keys.Control | Keys.F;
             this.TrapMenuItem = Item("&Trap receiver", null);
+            this.TrapMenuItem.Click += new System.EventHandler(this.TrapMenuItem_Click);
             this.ViewMenuItem = new ToolStripMenuItem("&View", null, this.FindMenuItem, this.SearchMenuItem, this.TrapMenuItem);
             this.SettingsMenuItem = Item("&Settings...", this.SettingsMenuItem_Click);
             this.OptionsMenuItem = Item("&Options...", this.SettingsMenuItem_Click);
@@ -263,6 +264,7 @@ namespace MibReader
             this.UsersMenuItem = Item("&Users...", this.UsersMenuItem_Click);
             this.ToolsMenuItem = new ToolStripMenuItem("&Tools", null, this.SettingsMenuItem, this.OptionsMenuItem, this.ToolsSeparator, this.UsersMenuItem);
             this.WindowMenuItem = Item("&Window", null);
+            this.WindowMenuItem.DropDownOpening += new System.EventHandler(this.WindowMenuItem_DropDownOpening);
             this.HelpMenuItem = Item("&Help", this.HelpMenuItem_Click);
             this.AboutMenuItem = Item("&About...", this.AboutMenuItem_Click);
             this.MainMenu = new MenuStrip();
@@ -292,6 +294,7 @@ namespace MibReader
             this.V2RadioButton = Put(this.RequestGroupBox, new RadioButton(), "v2c", 445, 30, 50);
             this.EnableCheckBox = Put(this.RequestGroupBox, new CheckBox(), "v3", 500, 30, 45);
             this.ConnectButton = Put(this.RequestGroupBox, new Button(), "Connect", 550, 29, 80);
+            this.ConnectButton.Click += new System.EventHandler(this.ConnectButton_Click);
             this.SettingsGroupBox = Fill(this.RequestGroupBox, new GroupBox(), DockStyle.Right, "Request");
             this.SettingsGroupBox.Width = 350;
             this.TimeoutLabel = Put(this.SettingsGroupBox, new Label(), "Timeout:", 8, 19, 58);
@@ -334,11 +337,17 @@ namespace MibReader
             this.ResultPanel = Fill(this.ResultGroupBox, new Panel(), DockStyle.Top);
             this.ResultPanel.Height = 62;
             this.GetButton = Put(this.ResultPanel, new Button(), "Get", 3, 3, 75);
+            this.GetButton.Click += new System.EventHandler(this.GetButton_Click);
             this.NextButton = Put(this.ResultPanel, new Button(), "Next", 81, 3, 75);
+            this.NextButton.Click += new System.EventHandler(this.NextButton_Click);
             this.PreviousButton = Put(this.ResultPanel, new Button(), "Previous", 159, 3, 75);
+            this.PreviousButton.Click += new System.EventHandler(this.PreviousButton_Click);
             this.SetButton = Put(this.ResultPanel, new Button(), "Set", 237, 3, 75);
+            this.SetButton.Click += new System.EventHandler(this.SetButton_Click);
             this.WalkButton = Put(this.ResultPanel, new Button(), "Walk", 315, 3, 75);
+            this.WalkButton.Click += new System.EventHandler(this.WalkButton_Click);
             this.StopButton = Put(this.ResultPanel, new Button(), "Stop", 393, 3, 75);
+            this.StopButton.Click += new System.EventHandler(this.StopButton_Click);
             this.PrintLabel = Put(this.ResultPanel, new Label(), "Print results:", 3, 36, 85);
             this.PageLabel = Put(this.ResultPanel, new Label(), "lines per page", 128, 36, 90);
             this.PageMaskedBox = Put(this.ResultPanel, new MaskedTextBox("000"), "50", 90, 33, 35);
@@ -370,7 +379,9 @@ namespace MibReader
             this.SourceLabel = Put(this.TrapGroupBox, new Label(), "Source:", 298, 23, 50);
             this.SourceTextBox = Put(this.TrapGroupBox, new TextBox(), null, 348, 20, 110);
             this.FilterButton = Put(this.TrapGroupBox, new Button(), "Filter", 465, 19, 70);
+            this.FilterButton.Click += new System.EventHandler(this.FilterButton_Click);
             this.ClearButton = Put(this.TrapGroupBox, new Button(), "Clear", 540, 19, 70);
+            this.ClearButton.Click += new System.EventHandler(this.ClearButton_Click);
             this.ExportButton = Put(this.TrapGroupBox, new Button(), "Export...", 630, 19, 75);
             this.ExportButton.Click += new System.EventHandler(this.ExportButton_Click);
             this.ImportButton = Put(this.TrapGroupBox, new Button(), "Import...", 710, 19, 75);
@@ -381,8 +392,11 @@ namespace MibReader
             this.RepeatCheckBox = Put(this.PollGroupBox, new CheckBox(), "Repeat every (seconds):", 8, 25, 170);
             this.IntervalTextBox = Put(this.PollGroupBox, new TextBox(), "5", 180, 25, 45);
             this.AddButton = Put(this.PollGroupBox, new Button(), "Add OID", 240, 24, 80);
+            this.AddButton.Click += new System.EventHandler(this.AddButton_Click);
             this.StartPollButton = Put(this.PollGroupBox, new Button(), "Start", 325, 24, 80);
+            this.StartPollButton.Click += new System.EventHandler(this.StartPollButton_Click);
             this.StopPollButton = Put(this.PollGroupBox, new Button(), "Stop", 410, 24, 80);
+            this.StopPollButton.Click += new System.EventHandler(this.StopPollButton_Click);
 
             // SNMPv3 tab
             this.V3GroupBox = Fill(this.V3Tab, new GroupBox(), DockStyle.Fill, "SNMPv3 user");
@@ -394,21 +408,27 @@ namespace MibReader
             this.EngineIdLabel = Put(this.V3GroupBox, new Label(), "Engine ID:", 8, 88, 90);
             this.EngineIdTextBox = Put(this.V3GroupBox, new TextBox(), null, 100, 85, 250);
             this.ApplyButton = Put(this.V3GroupBox, new Button(), "Apply", 100, 120, 80);
+            this.ApplyButton.Click += new System.EventHandler(this.ApplyButton_Click);
 
             // Security tab
             this.AuthGroupBox = Fill(this.SecurityTab, new GroupBox(), DockStyle.Fill, "Security");
             this.SecurityLabel = Put(this.AuthGroupBox, new Label(), "Level:", 8, 28, 110);
             this.NoAuthCheckBox = Put(this.AuthGroupBox, new CheckBox(), "noAuthNoPriv", 120, 25, 110);
+            this.NoAuthCheckBox.CheckedChanged += new System.EventHandler(this.NoAuthCheckBox_CheckedChanged);
             this.AuthOnlyCheckBox = Put(this.AuthGroupBox, new CheckBox(), "authNoPriv", 235, 25, 100);
+            this.AuthOnlyCheckBox.CheckedChanged += new System.EventHandler(this.AuthOnlyCheckBox_CheckedChanged);
             this.AuthPrivCheckBox = Put(this.AuthGroupBox, new CheckBox(), "authPriv", 340, 25, 100);
+            this.AuthPrivCheckBox.CheckedChanged += new System.EventHandler(this.AuthPrivCheckBox_CheckedChanged);
             this.AuthLabel = Put(this.AuthGroupBox, new Label(), "Auth password:", 8, 58, 110);
             this.AuthPassTextBox = Put(this.AuthGroupBox, new TextBox(), null, 120, 55, 160);
             this.AuthPassTextBox.PasswordChar = '*';
             this.AuthCheckBox = Put(this.AuthGroupBox, new CheckBox(), "SHA (else MD5)", 290, 55, 130);
+            this.AuthCheckBox.CheckedChanged += new System.EventHandler(this.AuthCheckBox_CheckedChanged);
             this.PrivLabel = Put(this.AuthGroupBox, new Label(), "Priv password:", 8, 88, 110);
             this.PrivPassTextBox = Put(this.AuthGroupBox, new TextBox(), null, 120, 85, 160);
             this.PrivPassTextBox.PasswordChar = '*';
             this.PrivCheckBox = Put(this.AuthGroupBox, new CheckBox(), "DES", 290, 85, 130);
+            this.PrivCheckBox.CheckedChanged += new System.EventHandler(this.PrivCheckBox_CheckedChanged);
 
             // Log tab: settings and mail on top, the log below.
             this.LogSplitContainer = Fill(this.LogTab, new SplitContainer(), DockStyle.Fill);
