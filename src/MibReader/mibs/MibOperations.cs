@@ -542,64 +542,355 @@ namespace MibReader.mibs
         /// </summary>
         internal bool ParseComplete;
 
+        /// <summary>Nodes of the shared tree by numeric OID.</summary>
+        private Hashtable oidTable = new Hashtable();
+
+        /// <summary>The built-in standard nodes by name.</summary>
+        internal Hashtable stdNodes = new Hashtable();
+
+        public MibOperations()
+        {
+            modules = new Hashtable();
+            loadedModules = new ArrayList();
+            moduleNameVector = new ArrayList();
+            searchPathDir = new ArrayList();
+            resolver = new ImportResolver();
+            resolver.mibOps = this;
+            genericTcList = MIBParser.wellKnownTCs;
+            standardNodes = MIBParser.standardNodes;
+            foreach (string name in standardNodes)
+            {
+                MibNode n = new MibNode();
+                n.label = name;
+                n.moduleName = "SNMPv2-SMI";
+                n.oid_string = (string)MIBParser.stdNodeOID[name];
+                n.oid_array = new SnmpOID(n.oid_string).value;
+                n.subid = n.oid_array[n.oid_array.Length - 1];
+                n.parent = getNearestNode(n.oid_string.Substring(0, Math.Max(0, n.oid_string.LastIndexOf('.'))));
+                addChild(n.parent, n);
+                oidTable[n.oid_string] = n;
+                stdNodes[name] = n;
+            }
+        }
+
         /// <summary>Loads every module of a MIB file, with its imports; errors and warnings are
         /// added to errors as ErrorObjects. Returns the MibModules loaded.</summary>
         public ArrayList loadMibModules(string fileName, ArrayList errors)
         {
-            throw new NotImplementedException();
+            return loadMibModules(fileName, errors, 0);
+        }
+
+        internal ArrayList loadMibModules(string fileName, ArrayList errors, int level)
+        {
+            ArrayList result = new ArrayList();
+            try
+            {
+                fileName = Path.GetFullPath(fileName);
+                foreach (MibModule m in loadedModules)
+                {
+                    if (m.filename == fileName)
+                    {
+                        result.Add(m);
+                    }
+                }
+                if (result.Count > 0)
+                {
+                    return result;
+                }
+                mibFileName = fileName;
+                foreach (MibModule m in MIBParser.parseMibFile(fileName, this, errors))
+                {
+                    if (getMibModule(m.name) != null)
+                    {
+                        result.Add(getMibModule(m.name));
+                        continue;
+                    }
+                    addModule(m, errors, level);
+                    result.Add(m);
+                }
+            }
+            catch (Exception e)
+            {
+                ErrorObject err = new ErrorObject();
+                err.error = fileName + ": " + e.Message;
+                errors.Add(err);
+            }
+            return result;
+        }
+
+        /// <summary>Registers a parsed module, loads its imports and links its nodes into the tree.</summary>
+        internal void addModule(MibModule m, ArrayList errors, int level)
+        {
+            modules[m.name] = m;
+            loadedModules.Add(m);
+            moduleNameVector.Add(m.name);
+            resolver.resolveImports(m, errors, level);
+            foreach (MibTC tc in values(m.tcList))
+            {
+                resolveSyntax(m, tc, 0);
+            }
+            foreach (MibNode n in values(m.nodeList))
+            {
+                setOid(n, 0);
+                resolveSyntax(m, n.syntax, 0);
+            }
         }
 
         /// <summary>Loads every MIB file of a folder.</summary>
         public ArrayList loadMibDirectory(string dir, ArrayList errors)
         {
-            throw new NotImplementedException();
+            ArrayList result = new ArrayList();
+            string[] files = Directory.GetFiles(dir);
+            Array.Sort(files);
+            foreach (string f in files)
+            {
+                result.AddRange(loadMibModules(f, errors));
+            }
+            return result;
         }
 
         public MibModule getMibModule(string name)
         {
-            throw new NotImplementedException();
+            return (MibModule)modules[name];
         }
 
         /// <summary>Finds a node by name, MODULE::name or numeric OID; null if unknown.</summary>
         public MibNode getMibNode(string nameOrOid)
         {
-            throw new NotImplementedException();
+            int i = nameOrOid.IndexOf("::");
+            if (i > 0)
+            {
+                MibModule m = getMibModule(nameOrOid.Substring(0, i));
+                return m == null ? null : (MibNode)m.nodeList[nameOrOid.Substring(i + 2)];
+            }
+            string s = nameOrOid.Trim().TrimStart('.');
+            if (s.Length > 0 && char.IsDigit(s[0]))
+            {
+                return (MibNode)oidTable[s];
+            }
+            if (stdNodes[s] != null)
+            {
+                return (MibNode)stdNodes[s];
+            }
+            foreach (MibModule m in loadedModules)
+            {
+                if (m.nodeList[s] != null)
+                {
+                    return (MibNode)m.nodeList[s];
+                }
+            }
+            return null;
         }
 
         /// <summary>The deepest loaded node on a numeric OID's path; null if none.</summary>
         public MibNode getNearestNode(string numericOid)
         {
-            throw new NotImplementedException();
+            string s = numericOid.Trim().TrimStart('.');
+            while (s.Length > 0 && oidTable[s] == null)
+            {
+                s = s.Substring(0, Math.Max(0, s.LastIndexOf('.')));
+            }
+            return (MibNode)oidTable[s];
         }
 
         /// <summary>"1.3.6.1.4.1.2021.10.1.3.1" gives "laLoad.1"; null if unknown.</summary>
         public string translateToNames(string numericOid)
         {
-            throw new NotImplementedException();
+            MibNode n = getNearestNode(numericOid);
+            return n == null ? null : n.label + numericOid.Trim().TrimStart('.').Substring(n.oid_string.Length);
         }
 
         /// <summary>"laLoad.1" gives "1.3.6.1.4.1.2021.10.1.3.1"; null if unknown.</summary>
         public string translateToNumbers(string name)
         {
-            throw new NotImplementedException();
+            name = name.Trim().TrimStart('.');
+            int i = name.IndexOf('.', Math.Max(0, name.IndexOf("::")));
+            MibNode n = getMibNode(i < 0 ? name : name.Substring(0, i));
+            return n == null || n.oid_string == null ? null : n.oid_string + (i < 0 ? "" : name.Substring(i));
         }
 
         public SnmpOID getSnmpOID(string nameOrOid)
         {
-            throw new NotImplementedException();
+            string s = translateToNumbers(nameOrOid);
+            try
+            {
+                return s == null ? null : new SnmpOID(s);
+            }
+            catch (FormatException)
+            {
+                return null;
+            }
         }
 
         /// <summary>The TRAP-TYPE of a v1 trap's enterprise and specific number; null if unknown.</summary>
         public MibTrap getTrap(string enterpriseOid, int specific)
         {
-            throw new NotImplementedException();
+            foreach (MibModule m in loadedModules)
+            {
+                foreach (MibTrap t in values(m.trapList))
+                {
+                    if (t.value == specific && translateToNumbers(t.enterpriseString.Trim('{', '}', ' ')) == enterpriseOid.Trim().TrimStart('.'))
+                    {
+                        return t;
+                    }
+                }
+            }
+            return null;
         }
 
         /// <summary>A value as text by the node's syntax (enumeration labels, DateAndTime, octet
         /// strings as text or hex).</summary>
         internal string getValueString(MibNode node, SnmpSource.SnmpValue value)
         {
-            throw new NotImplementedException();
+            LeafSyntax s = node == null ? null : node.syntax;
+            SnmpSource.SnmpIntegerValue i = value as SnmpSource.SnmpIntegerValue;
+            if (i != null && s != null && s.range != null && s.range.labels != null)
+            {
+                for (int k = 0; k < s.range.labelcount; k++)
+                {
+                    if (s.range.values[k] == i.RawNumber)
+                    {
+                        return s.range.labels[k] + "(" + i.RawNumber + ")";
+                    }
+                }
+            }
+            SnmpSource.SnmpOctetStringValue o = value as SnmpSource.SnmpOctetStringValue;
+            if (o == null)
+            {
+                return value.ToString();
+            }
+            byte[] b = System.Text.Encoding.GetEncoding("ISO-8859-1").GetBytes(o.RawText);
+            if (s != null && s.name == "DateAndTime" && b.Length >= 8)
+            {
+                return new SnmpDateAndTime(b).ToString();
+            }
+            string text = System.Text.Encoding.GetEncoding(SnmpAPI.ENCODING).GetString(b);
+            foreach (char c in text)
+            {
+                if (c == '\uFFFD' || (char.IsControl(c) && !char.IsWhiteSpace(c)))
+                {
+                    return BitConverter.ToString(b).Replace('-', ' ');
+                }
+            }
+            return text;
+        }
+
+        private static ICollection values(Hashtable h)
+        {
+            return h == null ? (ICollection)new object[0] : h.Values;
+        }
+
+        private static void addChild(MibNode parent, MibNode child)
+        {
+            if (parent == null)
+            {
+                return;
+            }
+            if (parent.childList == null)
+            {
+                parent.childList = new ArrayList();
+            }
+            if (!parent.childList.Contains(child))
+            {
+                parent.childList.Add(child);
+            }
+        }
+
+        /// <summary>Sets oid_array / oid_string of a node and its parents, linking a module's root
+        /// node to its parent through the first name of its OID value.</summary>
+        private bool setOid(MibNode n, int depth)
+        {
+            if (n.oid_array != null)
+            {
+                return true;
+            }
+            if (depth > ASNTypes.MAX_OID_LEN || n.defOIDStr == null)
+            {
+                return false;
+            }
+            string[] parts = n.defOIDStr.Split(MibNode.SeparatorChars, StringSplitOptions.RemoveEmptyEntries);
+            bool linked = n.parent != null;
+            if (!linked && !char.IsDigit(parts[0][0]))
+            {
+                MibModule m = n.moduleName == null ? null : getMibModule(n.moduleName);
+                n.parent = m != null && m.nodeList[parts[0]] != null ? (MibNode)m.nodeList[parts[0]] : getMibNode(parts[0]);
+                if (n.parent == null)
+                {
+                    return false;
+                }
+                addChild(n.parent, n);
+            }
+            List<int> ids = new List<int>();
+            if (n.parent != null)
+            {
+                if (!setOid(n.parent, depth + 1))
+                {
+                    return false;
+                }
+                ids.AddRange(n.parent.oid_array);
+            }
+            if (linked)
+            {
+                ids.Add(n.subid);
+            }
+            for (int i = n.parent == null ? 0 : 1; !linked && i < parts.Length; i++)
+            {
+                int p = parts[i].IndexOf('(');
+                ids.Add(int.Parse(p < 0 ? parts[i] : parts[i].Substring(p + 1).TrimEnd(')')));
+            }
+            n.oid_array = ids.ToArray();
+            n.oid_string = SnmpOID.multiSubString(new SnmpOID(n.oid_array));
+            if (oidTable[n.oid_string] == null)
+            {
+                oidTable[n.oid_string] = n;
+            }
+            return true;
+        }
+
+        /// <summary>Gives a syntax naming a textual convention the TC's base type, and its range
+        /// when it has none.</summary>
+        private void resolveSyntax(MibModule m, LeafSyntax s, int depth)
+        {
+            if (s == null || s.name == null || depth > allowedLevel)
+            {
+                return;
+            }
+            MibTC tc = findTC(m, s.name);
+            if (tc == null)
+            {
+                return;
+            }
+            if (tc.type == 0 && tc.syntax != null && tc.syntax != s)
+            {
+                resolveSyntax(m, tc.syntax, depth + 1);
+                tc.type = tc.syntax.type;
+                if (tc.range == null)
+                {
+                    tc.range = tc.syntax.range;
+                }
+            }
+            s.type = tc.type;
+            if (s.range == null)
+            {
+                s.range = tc.range;
+            }
+        }
+
+        private MibTC findTC(MibModule m, string name)
+        {
+            if (m.tcList != null && m.tcList[name] != null)
+            {
+                return (MibTC)m.tcList[name];
+            }
+            foreach (string imp in m.importsVector == null ? new ArrayList() : m.importsVector)
+            {
+                MibModule im = getMibModule(imp);
+                if (im != null && im.tcList != null && im.tcList[name] != null)
+                {
+                    return (MibTC)im.tcList[name];
+                }
+            }
+            return (MibTC)genericTcList[name];
         }
     }
 }

@@ -4,6 +4,6 @@ namespace MibReader.mibs
 {
 	public class SnmpAPI
 	{
-		public static System.String ENCODING;
+		public static System.String ENCODING = "UTF-8";
 	}
 }
