@@ -18,7 +18,6 @@ namespace MibReader.mibs
         /// <seealso cref="MibOperations"/>
         public MibOperations mibOps;
 
-        /// <summary>The standard SMI modules, built in rather than read from files.</summary>
         internal const string StdModules = " SNMPv2-SMI SNMPv2-TC SNMPv2-CONF RFC1155-SMI RFC-1212 RFC-1215 ";
 
         /// <summary>Fills the built-in tables: MIBParser.stdNodeOID / standardNodes (standard
@@ -36,9 +35,7 @@ namespace MibReader.mibs
                 MIBParser.standardNodes.Add(p[i]);
             }
             MIBParser.wellKnownTCs = new Hashtable();
-            foreach (string def in ("Integer32 65;Unsigned32 66;Gauge 67;Gauge32 68;Counter 69;Counter32 70;TimeTicks 71;Counter64 72;IpAddress 97;Opaque 98;"
-                + "NetworkAddress 99;ObjectName 1;NotificationName 1;ExtUTCTime 96 11..11 13..13;DisplayString 96 0..255;PhysAddress 96;MacAddress 96 6..6;"
-                + "TruthValue 64 true(1) false(2);TestAndIncr 64 0..2147483647;AutonomousType 1;InstancePointer 1;VariablePointer 1;RowPointer 1;"
+            foreach (string def in ("DisplayString 96 0..255;PhysAddress 96;MacAddress 96 6..6;TruthValue 64 true(1) false(2);TestAndIncr 64 0..2147483647;AutonomousType 1;InstancePointer 1;VariablePointer 1;RowPointer 1;"
                 + "RowStatus 64 active(1) notInService(2) notReady(3) createAndGo(4) createAndWait(5) destroy(6);TimeStamp 71;TimeInterval 64 0..2147483647;"
                 + "DateAndTime 96 8..8 11..11;StorageType 64 other(1) volatile(2) nonVolatile(3) permanent(4) readOnly(5);TDomain 1;TAddress 96 1..255").Split(';'))
             {
@@ -50,19 +47,22 @@ namespace MibReader.mibs
                 if (n > 0)
                 {
                     RangeList r = tc.range = new RangeList();
-                    bool enums = f[2].IndexOf('(') > 0;
-                    r.labels = enums ? new string[n] : null;
-                    r.values = enums ? new long[n] : null;
-                    r.labelcount = enums ? n : 0;
-                    r.min = enums ? null : new long[n];
-                    r.max = enums ? null : new long[n];
-                    r.rangecount = enums ? 0 : n;
-                    r.bisRanged = !enums;
-                    r.addSizeTag = tc.type == MIBConstants.OCTETSTRING;
+                    if (f[2].IndexOf('(') > 0)
+                    {
+                        r.labels = new string[r.labelcount = n];
+                        r.values = new long[n];
+                    }
+                    else
+                    {
+                        r.min = new long[r.rangecount = n];
+                        r.max = new long[n];
+                        r.bisRanged = true;
+                        r.addSizeTag = tc.type == MIBConstants.OCTETSTRING;
+                    }
                     for (int i = 0; i < n; i++)
                     {
                         string[] v = f[i + 2].Split('(', ')', '.');
-                        if (enums)
+                        if (r.labels != null)
                         {
                             r.labels[i] = v[0];
                             r.values[i] = long.Parse(v[1]);
@@ -116,8 +116,6 @@ namespace MibReader.mibs
             return true;
         }
 
-        /// <summary>Loads the file defining module name from the importing file's folder,
-        /// mibFileDir or searchPathDir; true if found.</summary>
         private bool findModule(string name, MibModule m, ArrayList errors, int level)
         {
             ArrayList dirs = new ArrayList();

@@ -542,7 +542,6 @@ namespace MibReader.mibs
         /// </summary>
         internal bool ParseComplete;
 
-        /// <summary>Nodes of the shared tree by numeric OID.</summary>
         private Hashtable oidTable = new Hashtable();
 
         /// <summary>The built-in standard nodes by name.</summary>
@@ -600,13 +599,11 @@ namespace MibReader.mibs
                 mibFileName = fileName;
                 foreach (MibModule m in MIBParser.parseMibFile(fileName, this, errors))
                 {
-                    if (getMibModule(m.name) != null)
+                    if (getMibModule(m.name) == null)
                     {
-                        result.Add(getMibModule(m.name));
-                        continue;
+                        addModule(m, errors, level);
                     }
-                    addModule(m, errors, level);
-                    result.Add(m);
+                    result.Add(getMibModule(m.name));
                 }
             }
             catch (Exception e)
@@ -618,8 +615,7 @@ namespace MibReader.mibs
             return result;
         }
 
-        /// <summary>Registers a parsed module, loads its imports and links its nodes into the tree.</summary>
-        internal void addModule(MibModule m, ArrayList errors, int level)
+        private void addModule(MibModule m, ArrayList errors, int level)
         {
             modules[m.name] = m;
             loadedModules.Add(m);
@@ -668,18 +664,12 @@ namespace MibReader.mibs
             {
                 return (MibNode)oidTable[s];
             }
-            if (stdNodes[s] != null)
-            {
-                return (MibNode)stdNodes[s];
-            }
+            MibNode n = (MibNode)stdNodes[s];
             foreach (MibModule m in loadedModules)
             {
-                if (m.nodeList[s] != null)
-                {
-                    return (MibNode)m.nodeList[s];
-                }
+                n = n ?? (MibNode)m.nodeList[s];
             }
-            return null;
+            return n;
         }
 
         /// <summary>The deepest loaded node on a numeric OID's path; null if none.</summary>
@@ -796,8 +786,6 @@ namespace MibReader.mibs
             }
         }
 
-        /// <summary>Sets oid_array / oid_string of a node and its parents, linking a module's root
-        /// node to its parent through the first name of its OID value.</summary>
         private bool setOid(MibNode n, int depth)
         {
             if (n.oid_array != null)
@@ -835,8 +823,7 @@ namespace MibReader.mibs
             }
             for (int i = n.parent == null ? 0 : 1; !linked && i < parts.Length; i++)
             {
-                int p = parts[i].IndexOf('(');
-                ids.Add(int.Parse(p < 0 ? parts[i] : parts[i].Substring(p + 1).TrimEnd(')')));
+                ids.Add(int.Parse(parts[i]));
             }
             n.oid_array = ids.ToArray();
             n.oid_string = SnmpOID.multiSubString(new SnmpOID(n.oid_array));
@@ -847,8 +834,6 @@ namespace MibReader.mibs
             return true;
         }
 
-        /// <summary>Gives a syntax naming a textual convention the TC's base type, and its range
-        /// when it has none.</summary>
         private void resolveSyntax(MibModule m, LeafSyntax s, int depth)
         {
             if (s == null || s.name == null || depth > allowedLevel)
