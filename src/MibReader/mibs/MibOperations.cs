@@ -544,7 +544,6 @@ namespace MibReader.mibs
 
         private Hashtable oidTable = new Hashtable();
 
-        /// <summary>The built-in standard nodes by name.</summary>
         internal Hashtable stdNodes = new Hashtable();
 
         public MibOperations()
