@@ -24,7 +24,7 @@ namespace MibReader
     /// </summary>
     public class MibViewer : Form
     {
-        public static bool isLogging;
+        public static bool isLogging = true;
         public MibOperations mibOps;
         internal ToolStripMenuItem LoadMibMenuItem;
         internal ToolStripMenuItem ExitMenuItem;
@@ -265,6 +265,7 @@ namespace MibReader
             this.ToolsMenuItem = new ToolStripMenuItem("&Tools", null, this.SettingsMenuItem, this.OptionsMenuItem, this.ToolsSeparator, this.UsersMenuItem);
             this.WindowMenuItem = Item("&Window", null);
             this.WindowMenuItem.DropDownOpening += new System.EventHandler(this.WindowMenuItem_DropDownOpening);
+            this.WindowMenuItem_DropDownOpening(null, null);
             this.HelpMenuItem = Item("&Help", this.HelpMenuItem_Click);
             this.AboutMenuItem = Item("&About...", this.AboutMenuItem_Click);
             this.MainMenu = new MenuStrip();
@@ -403,6 +404,7 @@ namespace MibReader
             this.UserLabel = Put(this.V3GroupBox, new Label(), "User name:", 8, 28, 90);
             this.UserNameTextBox = Put(this.V3GroupBox, new TextBox(), null, 100, 25, 160);
             this.BrowseButton = Put(this.V3GroupBox, new Button(), "Users...", 270, 24, 80);
+            this.BrowseButton.Click += new System.EventHandler(this.BrowseButton_Click);
             this.ContextLabel = Put(this.V3GroupBox, new Label(), "Context:", 8, 58, 90);
             this.ContextTextBox = Put(this.V3GroupBox, new TextBox(), null, 100, 55, 160);
             this.EngineIdLabel = Put(this.V3GroupBox, new Label(), "Engine ID:", 8, 88, 90);
@@ -1075,10 +1077,10 @@ namespace MibReader
                 Invoke((MethodInvoker)delegate
                 {
                     Interlocked.Decrement(ref PendingRequests);
-                    StatusLabel.Text = error ?? text + ": " + (vars == null ? 0 : vars.Count) + " answers";
+                    StatusLabel.Text = error ?? text + ": " + vars.Count + " answers";
                     if (error != null)
                         Log(error);
-                    if (vars != null && (error == null || vars.Count > 0))
+                    else
                         done(pdu, vars);
                 });
             });
@@ -1166,7 +1168,13 @@ namespace MibReader
         internal void WalkButton_Click(object sender, EventArgs e)
         {
             string oid = SelectedOid(false);
-            Request("WALK " + oid, pdu => pdu.Walk(oid), ShowResults);
+            Request("WALK " + oid, pdu =>
+            {
+                SnmpVarCollection vars = pdu.Walk(oid);
+                if (pdu.Version == 0 && pdu.ErrorStatus == 2)
+                    pdu.ErrorStatus = 0;
+                return vars;
+            }, ShowResults);
         }
 
         internal void StopButton_Click(object sender, EventArgs e)
@@ -1238,6 +1246,26 @@ namespace MibReader
             Settings.intEncrMethod = (int)EncryptionMethod;
         }
 
+        internal void BrowseButton_Click(object sender, EventArgs e)
+        {
+            Users users = new Users();
+            users.ShowDialog(this);
+            XMLSettings settings = new XMLSettings();
+            settings.Load();
+            System.Data.DataRow user = null; //PENDING settings.GetUser(users.UserNameBox.Text);
+            if (user == null)
+                return;
+            UserNameTextBox.Text = (string)user["UserName"];
+            ContextTextBox.Text = Convert.ToString(user["ContextName"]);
+            AuthPassTextBox.Text = Convert.ToString(user["AuthPassword"]);
+            PrivPassTextBox.Text = Convert.ToString(user["PrivPassword"]);
+            int level = Convert.ToInt32(user["SecurityLevel"]);
+            NoAuthCheckBox.Checked = level == 0;
+            AuthOnlyCheckBox.Checked = level == 1;
+            AuthPrivCheckBox.Checked = PrivCheckBox.Checked = level == 3;
+            AuthCheckBox.Checked = Convert.ToInt32(user["AuthMethod"]) == 1;
+        }
+
         internal void AddButton_Click(object sender, EventArgs e)
         {
             string oid = SelectedOid(true);
@@ -1275,11 +1303,13 @@ namespace MibReader
         internal void WindowMenuItem_DropDownOpening(object sender, EventArgs e)
         {
             WindowMenuItem.DropDownItems.Clear();
+            WindowMenuItem.DropDownItems.Add("(no graph windows)").Enabled = false;
             foreach (Form form in Application.OpenForms)
                 if (form is GraphView)
                 {
                     Form graph = form;
                     WindowMenuItem.DropDownItems.Add(graph.Text, null, delegate { graph.Activate(); });
+                    WindowMenuItem.DropDownItems[0].Visible = false;
                 }
         }
 
@@ -1291,12 +1321,18 @@ namespace MibReader
                 TrapSource = null;
             }
             else
-            {
-                TrapSource = new Trap(int.Parse(PortMaskedBox.Text));
-                TrapSource.TrapReceived += TrapSource_TrapReceived;
-                TrapSource.Start();
-                MainTabs.SelectedTab = TrapTab;
-            }
+                try
+                {
+                    TrapSource = new Trap(int.Parse(PortMaskedBox.Text));
+                    TrapSource.TrapReceived += TrapSource_TrapReceived;
+                    TrapSource.Start();
+                    MainTabs.SelectedTab = TrapTab;
+                }
+                catch (Exception ex)
+                {
+                    TrapSource = null;
+                    StatusLabel.Text = ex.Message;
+                }
             TrapMenuItem.Checked = TrapSource != null;
         }
 

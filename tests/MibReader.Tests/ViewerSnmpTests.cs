@@ -24,6 +24,8 @@ namespace MibReader.Tests
             viewer.TimeoutTextBox.Text = "2";
             viewer.RetryTextBox.Text = "0";
             viewer.MaxRepTextBox.Text = "5";
+            viewer.EnableCheckBox.Checked = false;
+            viewer.V2RadioButton.Checked = true;
             return viewer;
         }
 
@@ -84,11 +86,9 @@ namespace MibReader.Tests
             viewer.FromTextBox.Text = "log@localhost";
             viewer.RecipientTextBox.Text = "admin@localhost";
             viewer.SubjectTextBox.Text = "MibReader log";
-            MibViewer.isLogging = true;
             viewer.Log("first");
             Assert.True(File.Exists(path));
             viewer.Log(new string('x', 1100));
-            MibViewer.isLogging = false;
             server.Join(10000);
             listener.Stop();
             Assert.False(File.Exists(path));
