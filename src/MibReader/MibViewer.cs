@@ -670,9 +670,9 @@ namespace MibReader
             if (CurrentNode != null)
             {
                 MibNode node = CurrentNode;
-                Details("Name", node.label, "OID", node.oid_string, "Module", node.moduleName, "Syntax", SyntaxText(node.syntax),
+                Details("Name", node.label, "OID", node.oid_string, "Module", node.moduleName, "Syntax", node.tableSequence != null ? "SEQUENCE OF " + node.tableSequence : SyntaxText(node.syntax),
                     "Access", node.syntax == null ? null : MIBConstants.accessStr[node.node_access], "Status", node.status == null ? null : MIBConstants.statusStr[node.node_status],
-                    "Units", node.units, "Index", node.indexNames == null ? null : (node.bisImplied ? "IMPLIED " : "") + string.Join(", ", (string[])node.indexNames.ToArray(typeof(string))),
+                    "Units", node.units, "Index", IndexText(node),
                     "Augments", node.augmentStr, "Defval", node.defval, "Description", node.description, "Reference", node.reference);
                 DetailsGrid.Rows.Add("Value", "");
             }
@@ -691,11 +691,25 @@ namespace MibReader
         {
             for (int i = 0; i < pairs.Length; i += 2)
             {
-                if (pairs[i + 1] != null)
+                if (!string.IsNullOrEmpty(pairs[i + 1]))
                 {
                     DetailsGrid.Rows[DetailsGrid.Rows.Add(pairs[i], pairs[i + 1])].ReadOnly = true;
                 }
             }
+        }
+
+        private static string IndexText(MibNode node)
+        {
+            if (node.indexNames == null)
+            {
+                return null;
+            }
+            string[] names = (string[])node.indexNames.ToArray(typeof(string));
+            if (node.bisImplied)
+            {
+                names[names.Length - 1] = "IMPLIED " + names[names.Length - 1];
+            }
+            return string.Join(", ", names);
         }
 
         private static string SyntaxText(LeafSyntax syntax)
@@ -707,8 +721,8 @@ namespace MibReader
             int type = syntax.type;
             string text = type >= MIBConstants.INTEGER && type <= MIBConstants.COUNTER64 ? MIBConstants.numericStr[type - MIBConstants.INTEGER]
                 : type >= MIBConstants.OCTETSTRING && type <= MIBConstants.NULL ? MIBConstants.alphaStr[type - MIBConstants.OCTETSTRING]
-                : type == MIBConstants.OBJECT_IDENTIFIER ? "OBJECT IDENTIFIER" : type == MIBConstants.SEQUENCE ? "SEQUENCE OF" : "";
-            text = syntax.name == null ? text : type == MIBConstants.SEQUENCE ? text + " " + syntax.name : syntax.name + (text == "" ? "" : " (" + text + ")");
+                : type == MIBConstants.OBJECT_IDENTIFIER ? "OBJECT IDENTIFIER" : "";
+            text = syntax.name == null ? text : syntax.name + (text == "" ? "" : " (" + text + ")");
             RangeList range = syntax.range;
             if (range != null && range.labelcount > 0)
             {
