@@ -722,7 +722,7 @@ namespace MibReader
             string text = type >= MIBConstants.INTEGER && type <= MIBConstants.COUNTER64 ? MIBConstants.numericStr[type - MIBConstants.INTEGER]
                 : type >= MIBConstants.OCTETSTRING && type <= MIBConstants.NULL ? MIBConstants.alphaStr[type - MIBConstants.OCTETSTRING]
                 : type == MIBConstants.OBJECT_IDENTIFIER ? "OBJECT IDENTIFIER" : "";
-            text = syntax.name == null ? text : syntax.name + (text == "" ? "" : " (" + text + ")");
+            text = syntax.name == null || syntax.name == text ? text : syntax.name + (text == "" ? "" : " (" + text + ")");
             RangeList range = syntax.range;
             if (range != null && range.labelcount > 0)
             {
