@@ -24,5 +24,126 @@ namespace MibReader
         internal MibViewer MibViewerControl;
         internal System.Windows.Forms.Label StatusLabel;
         internal System.Windows.Forms.Timer PollTimer;
+        private System.DateTime startTime;
+        private System.Boolean polling;
+        private static readonly System.Drawing.Color[] CurveColors = { System.Drawing.Color.Red, System.Drawing.Color.Blue, System.Drawing.Color.Green, System.Drawing.Color.Orange, System.Drawing.Color.Purple };
+
+        public GraphView()
+        {
+            Components = new System.ComponentModel.Container();
+            PollTimer = new System.Windows.Forms.Timer(Components);
+            PollTimer.Tick += delegate { Poll(); };
+            ChartControl = Settings.Place(this, new ZedGraph.ZedGraphControl(), "", 0, 0, 600, 400);
+            ChartControl.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            QueryButton = Settings.Place(this, new System.Windows.Forms.Button(), "Query", 8, 408, 75);
+            QueryButton.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
+            QueryButton.Click += delegate { Poll(); };
+            StatusLabel = Settings.Place(this, new System.Windows.Forms.Label(), "", 90, 413, 500);
+            StatusLabel.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            ClientSize = new System.Drawing.Size(600, 440);
+            Text = "Graph";
+            FormClosing += delegate { StopPoll(); };
+        }
+
+        /// <summary>Polls now and, with repeat, every timeInterval seconds until StopPoll or the window closes.</summary>
+        internal void StartPoll(System.Boolean repeat)
+        {
+            Poll();
+            if (repeat)
+            {
+                PollTimer.Interval = timeInterval * 1000;
+                PollTimer.Start();
+            }
+        }
+
+        internal void StopPoll()
+        {
+            PollTimer.Stop();
+        }
+
+        /// <summary>Gets the OIDs off the UI thread (one curve each, made at the first poll); a poll still running makes it wait for the next.</summary>
+        internal void Poll()
+        {
+            if (Results == null)
+            {
+                Results = new System.Collections.ArrayList();
+                startTime = System.DateTime.Now;
+                ZedGraph.GraphPane pane = ChartControl.GraphPane;
+                pane.Title.Text = isAccumulate ? "Increase per poll" : "Values";
+                pane.XAxis.Title.Text = "Seconds";
+                pane.YAxis.Title.Text = isAccumulate ? "Increase" : "Value";
+                foreach (System.String oid in Oids)
+                {
+                    System.String name = (mibOps == null ? null : mibOps.translateToNames(oid)) ?? oid;
+                    pane.AddCurve(name, new ZedGraph.PointPairList(), CurveColors[Results.Count % CurveColors.Length], ZedGraph.SymbolType.Circle);
+                    Results.Add(null);
+                    Text += " " + name;
+                }
+            }
+            if (polling)
+            {
+                return;
+            }
+            polling = true;
+            System.String[] oids = (System.String[])Oids.ToArray(typeof(System.String));
+            System.Threading.ThreadPool.QueueUserWorkItem(delegate
+            {
+                System.Object answer;
+                try
+                {
+                    answer = pdu.Get(oids);
+                }
+                catch (System.Exception ex)
+                {
+                    answer = ex;
+                }
+                try
+                {
+                    BeginInvoke(new System.Action<System.Object>(ShowAnswer), answer);
+                }
+                catch (System.InvalidOperationException)
+                {
+                }
+            });
+        }
+
+        /// <summary>Adds a point per numeric value (with isAccumulate the increase since the last poll) and shows the values or the error.</summary>
+        private void ShowAnswer(System.Object answer)
+        {
+            polling = false;
+            SnmpSource.SnmpVarCollection vars = answer as SnmpSource.SnmpVarCollection;
+            if (vars == null)
+            {
+                StatusLabel.Text = ((System.Exception)answer).Message;
+                return;
+            }
+            System.Double x = (System.DateTime.Now - startTime).TotalSeconds;
+            System.String status = pdu.ErrorStatus == 0 ? "" : SnmpSource.SnmpPdu.ErrorText(pdu.ErrorStatus) + ": ";
+            for (System.Int32 i = 0; i < vars.Items.Count && i < Results.Count; i++)
+            {
+                SnmpSource.SnmpValue value = (SnmpSource.SnmpValue)((SnmpSource.SnmpVarBinding)vars.Items[i]).RawBindings.Items[1];
+                ZedGraph.CurveItem curve = ChartControl.GraphPane.CurveList[i];
+                status += curve.Label.Text + " = " + value + "  ";
+                System.Double y = value is SnmpSource.SnmpIntegerValue ? ((SnmpSource.SnmpIntegerValue)value).RawNumber
+                    : value is SnmpSource.SnmpCounterValue ? ((SnmpSource.SnmpCounterValue)value).RawValue
+                    : value is SnmpSource.SnmpCounter64Value ? ((SnmpSource.SnmpCounter64Value)value).RawValue : System.Double.NaN;
+                if (System.Double.IsNaN(y))
+                {
+                    continue;
+                }
+                if (!isAccumulate)
+                {
+                    curve.AddPoint(x, y);
+                }
+                else if (Results[i] != null)
+                {
+                    curve.AddPoint(x, y - (System.Double)Results[i]);
+                }
+                Results[i] = y;
+            }
+            StatusLabel.Text = status;
+            ChartControl.AxisChange();
+            ChartControl.Invalidate();
+        }
     }
 }
