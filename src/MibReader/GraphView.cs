@@ -26,26 +26,24 @@ namespace MibReader
         internal System.Windows.Forms.Timer PollTimer;
         private System.DateTime startTime;
         private System.Boolean polling;
-        private static readonly System.Drawing.Color[] CurveColors = { System.Drawing.Color.Red, System.Drawing.Color.Blue, System.Drawing.Color.Green, System.Drawing.Color.Orange, System.Drawing.Color.Purple };
 
         public GraphView()
         {
             Components = new System.ComponentModel.Container();
             PollTimer = new System.Windows.Forms.Timer(Components);
             PollTimer.Tick += delegate { Poll(); };
-            ChartControl = Settings.Place(this, new ZedGraph.ZedGraphControl(), "", 0, 0, 600, 400);
-            ChartControl.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-            QueryButton = Settings.Place(this, new System.Windows.Forms.Button(), "Query", 8, 408, 75);
-            QueryButton.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
+            ChartControl = Settings.Place(this, new ZedGraph.ZedGraphControl(), "", 0, 0, 0);
+            ChartControl.Dock = System.Windows.Forms.DockStyle.Fill;
+            QueryButton = Settings.Place(this, new System.Windows.Forms.Button(), "Query", 0, 0, 0);
+            QueryButton.Dock = System.Windows.Forms.DockStyle.Bottom;
             QueryButton.Click += delegate { Poll(); };
-            StatusLabel = Settings.Place(this, new System.Windows.Forms.Label(), "", 90, 413, 500);
-            StatusLabel.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            StatusLabel = Settings.Place(this, new System.Windows.Forms.Label(), "", 0, 0, 0);
+            StatusLabel.Dock = System.Windows.Forms.DockStyle.Bottom;
             ClientSize = new System.Drawing.Size(600, 440);
             Text = "Graph";
             FormClosing += delegate { StopPoll(); };
         }
 
-        /// <summary>Polls now and, with repeat, every timeInterval seconds until StopPoll or the window closes.</summary>
         internal void StartPoll(System.Boolean repeat)
         {
             Poll();
@@ -61,7 +59,7 @@ namespace MibReader
             PollTimer.Stop();
         }
 
-        /// <summary>Gets the OIDs off the UI thread (one curve each, made at the first poll); a poll still running makes it wait for the next.</summary>
+        /// <summary>Gets the OIDs off the UI thread; the first poll makes the curves.</summary>
         internal void Poll()
         {
             if (Results == null)
@@ -75,7 +73,7 @@ namespace MibReader
                 foreach (System.String oid in Oids)
                 {
                     System.String name = (mibOps == null ? null : mibOps.translateToNames(oid)) ?? oid;
-                    pane.AddCurve(name, new ZedGraph.PointPairList(), CurveColors[Results.Count % CurveColors.Length], ZedGraph.SymbolType.Circle);
+                    pane.AddCurve(name, new ZedGraph.PointPairList(), ZedGraph.ColorSymbolRotator.StaticNextColor, ZedGraph.SymbolType.Circle);
                     Results.Add(null);
                     Text += " " + name;
                 }
@@ -107,7 +105,6 @@ namespace MibReader
             });
         }
 
-        /// <summary>Adds a point per numeric value (with isAccumulate the increase since the last poll) and shows the values or the error.</summary>
         private void ShowAnswer(System.Object answer)
         {
             polling = false;

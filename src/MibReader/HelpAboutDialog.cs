@@ -14,7 +14,7 @@ namespace MibReader
         internal System.Windows.Forms.PictureBox LogoPicture;
         internal System.Windows.Forms.Label DescriptionLabel;
         internal const string CopyrightText = "Copyright (c) the MibReader developers";
-        /// <summary>Placeholder address: the product has no website yet.</summary>
+        /// <summary>Placeholder: no website yet.</summary>
         internal const string WebsiteUrl = "https://example.com/mibreader";
         internal const string DescriptionText = "MibReader browses SNMP MIB modules (SMIv1 and SMIv2) and talks SNMP v1, v2c and v3 to an agent: get, get-next, set, walk, poll graphs and traps.";
 
@@ -28,9 +28,8 @@ namespace MibReader
             CopyrightLabel = Settings.Place(this, new System.Windows.Forms.Label(), CopyrightText, 90, 58, 270);
             WebsiteLink = Settings.Place(this, new System.Windows.Forms.LinkLabel(), WebsiteUrl, 90, 81, 270);
             WebsiteLink.LinkClicked += delegate { System.Diagnostics.Process.Start(WebsiteUrl); };
-            DescriptionLabel = Settings.Place(this, new System.Windows.Forms.Label(), "Load MIB files with File > Load MIB or File > Open and pick a node in the tree to see its details. "
-                + "Set the agent under Tools > Settings (v3 users under Tools > Users) and query it with Get, Next, Walk or Set. "
-                + "The Poll tab graphs values over time, View > Trap receives traps and the Log tab records the traffic.", 12, 100, 350, 110);
+            DescriptionLabel = Settings.Place(this, new System.Windows.Forms.Label(), "Load MIBs from the File menu and pick a node to see it. Set the agent under Tools > Settings, "
+                + "then Get, Next, Walk or Set; the Poll tab graphs values, View > Trap receives traps.", 12, 100, 350, 110);
             OkButton = Settings.Place(this, new System.Windows.Forms.Button(), "OK", 287, 220, 75);
             OkButton.Click += delegate { Close(); };
             AcceptButton = OkButton;

@@ -74,7 +74,6 @@ namespace MibReader
         internal Label ContentLabel;
         internal TextBox ContentBox;
         internal MaskedTextBox AuthPassBox;
-        /// <summary>The file OkButton saves to.</summary>
         internal XMLSettings SettingsStore = new XMLSettings();
 
         public Settings()
@@ -149,7 +148,7 @@ namespace MibReader
             Text = "Settings";
         }
 
-        /// <summary>Adds control to parent at x, y with its text, width and height (0: its own); the dialogs' layouts share it.</summary>
+        /// <summary>Layout helper of the dialogs; height 0 keeps the control's own.</summary>
         internal static T Place<T>(Control parent, T control, string text, int x, int y, int width, int height = 0) where T : Control
         {
             control.Text = text;
@@ -163,7 +162,7 @@ namespace MibReader
             return control;
         }
 
-        /// <summary>Keeps the boxes' values in the static fields and saves them; returns the message refusing a non-numeric number, else null.</summary>
+        /// <summary>Stores and saves the values; returns the refusal message or null.</summary>
         internal string Store()
         {
             int port, timeout, maxRepetitions;

@@ -37,7 +37,6 @@ namespace MibReader
         internal RadioButton Md5Radio;
         internal RadioButton ShaRadio;
         internal GroupBox PrivTypeGroup;
-        /// <summary>The file holding the users.</summary>
         internal XMLSettings SettingsStore = new XMLSettings();
 
         public Users()
@@ -73,7 +72,7 @@ namespace MibReader
             Text = "Users";
         }
 
-        /// <summary>Stores the user (security level noAuthNoPriv without an auth password) and saves.</summary>
+        /// <summary>No auth password: noAuthNoPriv.</summary>
         private void AddUserButton_Click(object sender, EventArgs e)
         {
             if (NameMissing())

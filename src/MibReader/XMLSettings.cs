@@ -61,7 +61,7 @@ namespace MibReader
             SettingsFileName = "Settings.xml";
         }
 
-        /// <summary>Reads the file into SettingsDocument and SettingsData (users included) without touching the static fields; returns the settings row.</summary>
+        /// <summary>Reads the file, leaving the static fields alone; returns the settings row.</summary>
         internal DataRow Read()
         {
             SettingsData = new DataSet("MibReader");
