@@ -75,7 +75,6 @@ namespace MibReader
                     System.String name = (mibOps == null ? null : mibOps.translateToNames(oid)) ?? oid;
                     pane.AddCurve(name, new ZedGraph.PointPairList(), ZedGraph.ColorSymbolRotator.StaticNextColor, ZedGraph.SymbolType.Circle);
                     Results.Add(null);
-                    Text += " " + name;
                 }
             }
             if (polling)

@@ -74,7 +74,6 @@ namespace MibReader.Tests
             {
                 Application.DoEvents();
             }
-            graph.Close();
             return graph;
         }
 
@@ -83,12 +82,14 @@ namespace MibReader.Tests
         {
             GraphView graph = Poll("1.3.6.1.2.1.1.3.0", false, 2);
             var points = graph.ChartControl.GraphPane.CurveList[0].Points;
-            Assert.True(points[1].Y > points[0].Y, graph.StatusLabel.Text);
+            Assert.True(points.Count == 2 && points[1].Y > points[0].Y, graph.StatusLabel.Text);
+            graph.Close();
             graph = Poll("1.3.6.1.2.1.11.1.0", true, 2);
             points = graph.ChartControl.GraphPane.CurveList[0].Points;
             // snmpInPkts.0 grows with every request: the points are increases, not the total
             Assert.InRange(points[0].Y, 1, (double)graph.Results[0] - 1);
             Assert.InRange(points[1].Y, 1, (double)graph.Results[0] - 1);
+            graph.Close();
         }
     }
 }
