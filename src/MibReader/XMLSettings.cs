@@ -71,13 +71,12 @@ namespace MibReader
                 table.Columns.Add(field.Name);
             }
             DataTable users = SettingsData.Tables.Add("Users");
-            foreach (string name in new string[] { "UserName", "ContextName", "AuthPassword", "PrivPassword" })
+            foreach (string name in new string[] { "UserName", "ContextName", "AuthPassword", "PrivPassword", "Access" })
             {
                 users.Columns.Add(name);
             }
             users.Columns.Add("SecurityLevel", typeof(int));
             users.Columns.Add("AuthMethod", typeof(int));
-            users.Columns.Add("Access");
             SettingsDocument = new XmlDocument();
             string file = Path.Combine(SettingsPath, SettingsFileName);
             if (File.Exists(file))
