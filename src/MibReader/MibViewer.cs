@@ -1266,7 +1266,7 @@ namespace MibReader
             users.ShowDialog(this);
             XMLSettings settings = new XMLSettings();
             settings.Load();
-            System.Data.DataRow user = null; //PENDING settings.GetUser(users.UserNameBox.Text);
+            System.Data.DataRow user = settings.GetUser(users.UserNameBox.Text);
             if (user == null)
                 return;
             UserNameTextBox.Text = (string)user["UserName"];
@@ -1304,14 +1304,14 @@ namespace MibReader
             graph.MibViewerControl = this;
             graph.Text += " " + string.Join(" ", (string[])graph.Oids.ToArray(typeof(string)));
             graph.Show();
-            //PENDING graph.StartPoll(RepeatCheckBox.Checked);
+            graph.StartPoll(RepeatCheckBox.Checked);
         }
 
         internal void StopPollButton_Click(object sender, EventArgs e)
         {
             foreach (Form form in Application.OpenForms)
                 if (form is GraphView)
-                    form.Tag = null; //PENDING ((GraphView)form).StopPoll();
+                    ((GraphView)form).StopPoll();
         }
 
         internal void WindowMenuItem_DropDownOpening(object sender, EventArgs e)
