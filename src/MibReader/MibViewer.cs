@@ -287,23 +287,23 @@ namespace MibReader
             this.MainSplitContainer = Fill(this.BrowseTab, new SplitContainer(), DockStyle.Fill);
             this.RequestGroupBox = Fill(this.BrowseTab, new GroupBox(), DockStyle.Top, "Agent (host, port)");
             this.RequestGroupBox.Height = 70;
-            this.HostTextBox = Put(this.RequestGroupBox, new TextBox(), null, 10, 30, 140);
-            this.PortTextBox = Put(this.RequestGroupBox, new TextBox(), null, 155, 30, 50);
-            this.CommunityLabel = Put(this.RequestGroupBox, new Label(), "Community:", 215, 33, 75);
-            this.CommunityTextBox = Put(this.RequestGroupBox, new TextBox(), null, 290, 30, 100);
-            this.V1RadioButton = Put(this.RequestGroupBox, new RadioButton(), "v1", 400, 30, 45);
-            this.V2RadioButton = Put(this.RequestGroupBox, new RadioButton(), "v2c", 445, 30, 50);
-            this.EnableCheckBox = Put(this.RequestGroupBox, new CheckBox(), "v3", 500, 30, 45);
-            this.ConnectButton = Put(this.RequestGroupBox, new Button(), "Connect", 550, 29, 80);
+            this.HostTextBox = Settings.Place(this.RequestGroupBox, new TextBox(), null, 10, 30, 140);
+            this.PortTextBox = Settings.Place(this.RequestGroupBox, new TextBox(), null, 155, 30, 50);
+            this.CommunityLabel = Settings.Place(this.RequestGroupBox, new Label(), "Community:", 215, 33, 75);
+            this.CommunityTextBox = Settings.Place(this.RequestGroupBox, new TextBox(), null, 290, 30, 100);
+            this.V1RadioButton = Settings.Place(this.RequestGroupBox, new RadioButton(), "v1", 400, 30, 45);
+            this.V2RadioButton = Settings.Place(this.RequestGroupBox, new RadioButton(), "v2c", 445, 30, 50);
+            this.EnableCheckBox = Settings.Place(this.RequestGroupBox, new CheckBox(), "v3", 500, 30, 45);
+            this.ConnectButton = Settings.Place(this.RequestGroupBox, new Button(), "Connect", 550, 29, 80);
             this.ConnectButton.Click += new System.EventHandler(this.ConnectButton_Click);
             this.SettingsGroupBox = Fill(this.RequestGroupBox, new GroupBox(), DockStyle.Right, "Request");
             this.SettingsGroupBox.Width = 350;
-            this.TimeoutLabel = Put(this.SettingsGroupBox, new Label(), "Timeout:", 8, 19, 58);
-            this.TimeoutTextBox = Put(this.SettingsGroupBox, new TextBox(), null, 66, 16, 35);
-            this.RetryLabel = Put(this.SettingsGroupBox, new Label(), "Retries:", 110, 19, 52);
-            this.RetryTextBox = Put(this.SettingsGroupBox, new TextBox(), null, 162, 16, 35);
-            this.MaxRepLabel = Put(this.SettingsGroupBox, new Label(), "Max repetitions:", 205, 19, 102);
-            this.MaxRepTextBox = Put(this.SettingsGroupBox, new TextBox(), null, 307, 16, 35);
+            this.TimeoutLabel = Settings.Place(this.SettingsGroupBox, new Label(), "Timeout:", 8, 19, 58);
+            this.TimeoutTextBox = Settings.Place(this.SettingsGroupBox, new TextBox(), null, 66, 16, 35);
+            this.RetryLabel = Settings.Place(this.SettingsGroupBox, new Label(), "Retries:", 110, 19, 52);
+            this.RetryTextBox = Settings.Place(this.SettingsGroupBox, new TextBox(), null, 162, 16, 35);
+            this.MaxRepLabel = Settings.Place(this.SettingsGroupBox, new Label(), "Max repetitions:", 205, 19, 102);
+            this.MaxRepTextBox = Settings.Place(this.SettingsGroupBox, new TextBox(), null, 307, 16, 35);
             this.MainSplitContainer.FixedPanel = FixedPanel.Panel1;
             this.MibTreeGroupBox = Fill(this.MainSplitContainer.Panel1, new GroupBox(), DockStyle.Fill, "MIB tree");
             this.TreeImageList = new ImageList(this.Components);
@@ -312,9 +312,9 @@ namespace MibReader
             this.MibTree.AfterSelect += new TreeViewEventHandler(this.MibTree_AfterSelect);
             this.TreeGroupBox = Fill(this.MainSplitContainer.Panel1, new GroupBox(), DockStyle.Top, "Search (View > Find) / Resolve");
             this.TreeGroupBox.Height = 80;
-            this.SearchTextBox = Put(this.TreeGroupBox, new TextBox(), null, 8, 20, 210);
-            this.OidInputTextBox = Put(this.TreeGroupBox, new TextBox(), null, 8, 48, 210);
-            this.ResolveButton = Put(this.TreeGroupBox, new Button(), "Resolve", 224, 47, 80);
+            this.SearchTextBox = Settings.Place(this.TreeGroupBox, new TextBox(), null, 8, 20, 210);
+            this.OidInputTextBox = Settings.Place(this.TreeGroupBox, new TextBox(), null, 8, 48, 210);
+            this.ResolveButton = Settings.Place(this.TreeGroupBox, new Button(), "Resolve", 224, 47, 80);
             this.ResolveButton.Click += new System.EventHandler(this.ResolveButton_Click);
             this.DetailSplitContainer = Fill(this.MainSplitContainer.Panel2, new SplitContainer(), DockStyle.Fill);
             this.DetailSplitContainer.Orientation = Orientation.Horizontal;
@@ -328,35 +328,35 @@ namespace MibReader
             this.DetailsGrid.Columns[1].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
             this.DetailsGrid.AllowUserToAddRows = false;
             this.DetailsGrid.RowHeadersVisible = false;
-            this.OidLabel = Put(this.ValuesGroupBox, new Label(), "OID:", 8, 23, 35);
-            this.OidTextBox = Put(this.ValuesGroupBox, new TextBox(), null, 43, 20, 210);
-            this.NameLabel = Put(this.ValuesGroupBox, new Label(), "Name:", 260, 23, 45);
-            this.NameTextBox = Put(this.ValuesGroupBox, new TextBox(), null, 305, 20, 150);
-            this.ValueLabel = Put(this.ValuesGroupBox, new Label(), "Value: edit the last row; Set sends it", 465, 23, 200);
+            this.OidLabel = Settings.Place(this.ValuesGroupBox, new Label(), "OID:", 8, 23, 35);
+            this.OidTextBox = Settings.Place(this.ValuesGroupBox, new TextBox(), null, 43, 20, 210);
+            this.NameLabel = Settings.Place(this.ValuesGroupBox, new Label(), "Name:", 260, 23, 45);
+            this.NameTextBox = Settings.Place(this.ValuesGroupBox, new TextBox(), null, 305, 20, 150);
+            this.ValueLabel = Settings.Place(this.ValuesGroupBox, new Label(), "Value: edit the last row; Set sends it", 465, 23, 200);
             this.ResultGroupBox = Fill(this.DetailSplitContainer.Panel2, new GroupBox(), DockStyle.Fill, "Results");
             this.ResultTree = Fill(this.ResultGroupBox, new TreeView(), DockStyle.Fill);
             this.ResultPanel = Fill(this.ResultGroupBox, new Panel(), DockStyle.Top);
             this.ResultPanel.Height = 62;
-            this.GetButton = Put(this.ResultPanel, new Button(), "Get", 3, 3, 75);
+            this.GetButton = Settings.Place(this.ResultPanel, new Button(), "Get", 3, 3, 75);
             this.GetButton.Click += new System.EventHandler(this.GetButton_Click);
-            this.NextButton = Put(this.ResultPanel, new Button(), "Next", 81, 3, 75);
+            this.NextButton = Settings.Place(this.ResultPanel, new Button(), "Next", 81, 3, 75);
             this.NextButton.Click += new System.EventHandler(this.NextButton_Click);
-            this.PreviousButton = Put(this.ResultPanel, new Button(), "Previous", 159, 3, 75);
+            this.PreviousButton = Settings.Place(this.ResultPanel, new Button(), "Previous", 159, 3, 75);
             this.PreviousButton.Click += new System.EventHandler(this.PreviousButton_Click);
-            this.SetButton = Put(this.ResultPanel, new Button(), "Set", 237, 3, 75);
+            this.SetButton = Settings.Place(this.ResultPanel, new Button(), "Set", 237, 3, 75);
             this.SetButton.Click += new System.EventHandler(this.SetButton_Click);
-            this.WalkButton = Put(this.ResultPanel, new Button(), "Walk", 315, 3, 75);
+            this.WalkButton = Settings.Place(this.ResultPanel, new Button(), "Walk", 315, 3, 75);
             this.WalkButton.Click += new System.EventHandler(this.WalkButton_Click);
-            this.StopButton = Put(this.ResultPanel, new Button(), "Stop", 393, 3, 75);
+            this.StopButton = Settings.Place(this.ResultPanel, new Button(), "Stop", 393, 3, 75);
             this.StopButton.Click += new System.EventHandler(this.StopButton_Click);
-            this.PrintLabel = Put(this.ResultPanel, new Label(), "Print results:", 3, 36, 85);
-            this.PageLabel = Put(this.ResultPanel, new Label(), "lines per page", 128, 36, 90);
-            this.PageMaskedBox = Put(this.ResultPanel, new MaskedTextBox("000"), "50", 90, 33, 35);
+            this.PrintLabel = Settings.Place(this.ResultPanel, new Label(), "Print results:", 3, 36, 85);
+            this.PageLabel = Settings.Place(this.ResultPanel, new Label(), "lines per page", 128, 36, 90);
+            this.PageMaskedBox = Settings.Place(this.ResultPanel, new MaskedTextBox("000"), "50", 90, 33, 35);
             this.PageMaskedBox.TextMaskFormat = MaskFormat.ExcludePromptAndLiterals;
             this.PageMaskedBox.PromptChar = ' ';
-            this.PrintButton = Put(this.ResultPanel, new Button(), "Print...", 220, 32, 75);
+            this.PrintButton = Settings.Place(this.ResultPanel, new Button(), "Print...", 220, 32, 75);
             this.PrintButton.Click += new System.EventHandler(this.PrintButton_Click);
-            this.CloseButton = Put(this.ResultPanel, new Button(), "Close", 393, 32, 75);
+            this.CloseButton = Settings.Place(this.ResultPanel, new Button(), "Close", 393, 32, 75);
             this.CloseButton.Click += new System.EventHandler(this.CloseButton_Click);
             this.PrintDocument = new System.Drawing.Printing.PrintDocument();
             this.PrintDocument.BeginPrint += new System.Drawing.Printing.PrintEventHandler(this.PrintDocument_BeginPrint);
@@ -371,65 +371,65 @@ namespace MibReader
             this.TrapGrid.ReadOnly = true;
             this.TrapGrid.AllowUserToAddRows = false;
             this.TrapGrid.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
-            this.TrapLabel = Put(this.TrapGroupBox, new Label(), "Port:", 8, 23, 38);
-            this.PortMaskedBox = Put(this.TrapGroupBox, new MaskedTextBox("00000"), "162", 46, 20, 50);
+            this.TrapLabel = Settings.Place(this.TrapGroupBox, new Label(), "Port:", 8, 23, 38);
+            this.PortMaskedBox = Settings.Place(this.TrapGroupBox, new MaskedTextBox("00000"), "162", 46, 20, 50);
             this.PortMaskedBox.TextMaskFormat = MaskFormat.ExcludePromptAndLiterals;
             this.PortMaskedBox.PromptChar = ' ';
-            this.FilterLabel = Put(this.TrapGroupBox, new Label(), "Trap:", 110, 23, 38);
-            this.FilterTextBox = Put(this.TrapGroupBox, new TextBox(), null, 148, 20, 140);
-            this.SourceLabel = Put(this.TrapGroupBox, new Label(), "Source:", 298, 23, 50);
-            this.SourceTextBox = Put(this.TrapGroupBox, new TextBox(), null, 348, 20, 110);
-            this.FilterButton = Put(this.TrapGroupBox, new Button(), "Filter", 465, 19, 70);
+            this.FilterLabel = Settings.Place(this.TrapGroupBox, new Label(), "Trap:", 110, 23, 38);
+            this.FilterTextBox = Settings.Place(this.TrapGroupBox, new TextBox(), null, 148, 20, 140);
+            this.SourceLabel = Settings.Place(this.TrapGroupBox, new Label(), "Source:", 298, 23, 50);
+            this.SourceTextBox = Settings.Place(this.TrapGroupBox, new TextBox(), null, 348, 20, 110);
+            this.FilterButton = Settings.Place(this.TrapGroupBox, new Button(), "Filter", 465, 19, 70);
             this.FilterButton.Click += new System.EventHandler(this.FilterButton_Click);
-            this.ClearButton = Put(this.TrapGroupBox, new Button(), "Clear", 540, 19, 70);
+            this.ClearButton = Settings.Place(this.TrapGroupBox, new Button(), "Clear", 540, 19, 70);
             this.ClearButton.Click += new System.EventHandler(this.ClearButton_Click);
-            this.ExportButton = Put(this.TrapGroupBox, new Button(), "Export...", 630, 19, 75);
+            this.ExportButton = Settings.Place(this.TrapGroupBox, new Button(), "Export...", 630, 19, 75);
             this.ExportButton.Click += new System.EventHandler(this.ExportButton_Click);
-            this.ImportButton = Put(this.TrapGroupBox, new Button(), "Import...", 710, 19, 75);
+            this.ImportButton = Settings.Place(this.TrapGroupBox, new Button(), "Import...", 710, 19, 75);
             this.ImportButton.Click += new System.EventHandler(this.ImportButton_Click);
 
             // Poll tab
             this.PollGroupBox = Fill(this.PollTab, new GroupBox(), DockStyle.Fill, "Poll the current OID or the added ones into a graph");
-            this.RepeatCheckBox = Put(this.PollGroupBox, new CheckBox(), "Repeat every (seconds):", 8, 25, 170);
-            this.IntervalTextBox = Put(this.PollGroupBox, new TextBox(), "5", 180, 25, 45);
-            this.AddButton = Put(this.PollGroupBox, new Button(), "Add OID", 240, 24, 80);
+            this.RepeatCheckBox = Settings.Place(this.PollGroupBox, new CheckBox(), "Repeat every (seconds):", 8, 25, 170);
+            this.IntervalTextBox = Settings.Place(this.PollGroupBox, new TextBox(), "5", 180, 25, 45);
+            this.AddButton = Settings.Place(this.PollGroupBox, new Button(), "Add OID", 240, 24, 80);
             this.AddButton.Click += new System.EventHandler(this.AddButton_Click);
-            this.StartPollButton = Put(this.PollGroupBox, new Button(), "Start", 325, 24, 80);
+            this.StartPollButton = Settings.Place(this.PollGroupBox, new Button(), "Start", 325, 24, 80);
             this.StartPollButton.Click += new System.EventHandler(this.StartPollButton_Click);
-            this.StopPollButton = Put(this.PollGroupBox, new Button(), "Stop", 410, 24, 80);
+            this.StopPollButton = Settings.Place(this.PollGroupBox, new Button(), "Stop", 410, 24, 80);
             this.StopPollButton.Click += new System.EventHandler(this.StopPollButton_Click);
 
             // SNMPv3 tab
             this.V3GroupBox = Fill(this.V3Tab, new GroupBox(), DockStyle.Fill, "SNMPv3 user");
-            this.UserLabel = Put(this.V3GroupBox, new Label(), "User name:", 8, 28, 90);
-            this.UserNameTextBox = Put(this.V3GroupBox, new TextBox(), null, 100, 25, 160);
-            this.BrowseButton = Put(this.V3GroupBox, new Button(), "Users...", 270, 24, 80);
+            this.UserLabel = Settings.Place(this.V3GroupBox, new Label(), "User name:", 8, 28, 90);
+            this.UserNameTextBox = Settings.Place(this.V3GroupBox, new TextBox(), null, 100, 25, 160);
+            this.BrowseButton = Settings.Place(this.V3GroupBox, new Button(), "Users...", 270, 24, 80);
             this.BrowseButton.Click += new System.EventHandler(this.BrowseButton_Click);
-            this.ContextLabel = Put(this.V3GroupBox, new Label(), "Context:", 8, 58, 90);
-            this.ContextTextBox = Put(this.V3GroupBox, new TextBox(), null, 100, 55, 160);
-            this.EngineIdLabel = Put(this.V3GroupBox, new Label(), "Engine ID:", 8, 88, 90);
-            this.EngineIdTextBox = Put(this.V3GroupBox, new TextBox(), null, 100, 85, 250);
-            this.ApplyButton = Put(this.V3GroupBox, new Button(), "Apply", 100, 120, 80);
+            this.ContextLabel = Settings.Place(this.V3GroupBox, new Label(), "Context:", 8, 58, 90);
+            this.ContextTextBox = Settings.Place(this.V3GroupBox, new TextBox(), null, 100, 55, 160);
+            this.EngineIdLabel = Settings.Place(this.V3GroupBox, new Label(), "Engine ID:", 8, 88, 90);
+            this.EngineIdTextBox = Settings.Place(this.V3GroupBox, new TextBox(), null, 100, 85, 250);
+            this.ApplyButton = Settings.Place(this.V3GroupBox, new Button(), "Apply", 100, 120, 80);
             this.ApplyButton.Click += new System.EventHandler(this.ApplyButton_Click);
 
             // Security tab
             this.AuthGroupBox = Fill(this.SecurityTab, new GroupBox(), DockStyle.Fill, "Security");
-            this.SecurityLabel = Put(this.AuthGroupBox, new Label(), "Level:", 8, 28, 110);
-            this.NoAuthCheckBox = Put(this.AuthGroupBox, new CheckBox(), "noAuthNoPriv", 120, 25, 110);
+            this.SecurityLabel = Settings.Place(this.AuthGroupBox, new Label(), "Level:", 8, 28, 110);
+            this.NoAuthCheckBox = Settings.Place(this.AuthGroupBox, new CheckBox(), "noAuthNoPriv", 120, 25, 110);
             this.NoAuthCheckBox.CheckedChanged += new System.EventHandler(this.NoAuthCheckBox_CheckedChanged);
-            this.AuthOnlyCheckBox = Put(this.AuthGroupBox, new CheckBox(), "authNoPriv", 235, 25, 100);
+            this.AuthOnlyCheckBox = Settings.Place(this.AuthGroupBox, new CheckBox(), "authNoPriv", 235, 25, 100);
             this.AuthOnlyCheckBox.CheckedChanged += new System.EventHandler(this.AuthOnlyCheckBox_CheckedChanged);
-            this.AuthPrivCheckBox = Put(this.AuthGroupBox, new CheckBox(), "authPriv", 340, 25, 100);
+            this.AuthPrivCheckBox = Settings.Place(this.AuthGroupBox, new CheckBox(), "authPriv", 340, 25, 100);
             this.AuthPrivCheckBox.CheckedChanged += new System.EventHandler(this.AuthPrivCheckBox_CheckedChanged);
-            this.AuthLabel = Put(this.AuthGroupBox, new Label(), "Auth password:", 8, 58, 110);
-            this.AuthPassTextBox = Put(this.AuthGroupBox, new TextBox(), null, 120, 55, 160);
+            this.AuthLabel = Settings.Place(this.AuthGroupBox, new Label(), "Auth password:", 8, 58, 110);
+            this.AuthPassTextBox = Settings.Place(this.AuthGroupBox, new TextBox(), null, 120, 55, 160);
             this.AuthPassTextBox.PasswordChar = '*';
-            this.AuthCheckBox = Put(this.AuthGroupBox, new CheckBox(), "SHA (else MD5)", 290, 55, 130);
+            this.AuthCheckBox = Settings.Place(this.AuthGroupBox, new CheckBox(), "SHA (else MD5)", 290, 55, 130);
             this.AuthCheckBox.CheckedChanged += new System.EventHandler(this.AuthCheckBox_CheckedChanged);
-            this.PrivLabel = Put(this.AuthGroupBox, new Label(), "Priv password:", 8, 88, 110);
-            this.PrivPassTextBox = Put(this.AuthGroupBox, new TextBox(), null, 120, 85, 160);
+            this.PrivLabel = Settings.Place(this.AuthGroupBox, new Label(), "Priv password:", 8, 88, 110);
+            this.PrivPassTextBox = Settings.Place(this.AuthGroupBox, new TextBox(), null, 120, 85, 160);
             this.PrivPassTextBox.PasswordChar = '*';
-            this.PrivCheckBox = Put(this.AuthGroupBox, new CheckBox(), "DES", 290, 85, 130);
+            this.PrivCheckBox = Settings.Place(this.AuthGroupBox, new CheckBox(), "DES", 290, 85, 130);
             this.PrivCheckBox.CheckedChanged += new System.EventHandler(this.PrivCheckBox_CheckedChanged);
 
             // Log tab: settings and mail on top, the log below.
@@ -437,47 +437,47 @@ namespace MibReader
             this.LogSplitContainer.Orientation = Orientation.Horizontal;
             this.LogSplitContainer.FixedPanel = FixedPanel.Panel1;
             this.LogGroupBox = Fill(this.LogSplitContainer.Panel1, new GroupBox(), DockStyle.Fill, "Log");
-            this.LogLabel = Put(this.LogGroupBox, new Label(), "Filter:", 8, 23, 90);
-            this.LogFilterTextBox = Put(this.LogGroupBox, new TextBox(), null, 100, 20, 160);
-            this.ToLabel = Put(this.LogGroupBox, new Label(), "Log to file:", 270, 23, 85);
-            this.LogPathTextBox = Put(this.LogGroupBox, new TextBox(), null, 355, 20, 250);
-            this.LogSizeLabel = Put(this.LogGroupBox, new Label(), "Mail at KB:", 615, 23, 75);
-            this.LogSizeTextBox = Put(this.LogGroupBox, new TextBox(), null, 690, 20, 60);
-            this.SmtpLabel = Put(this.LogGroupBox, new Label(), "SMTP server:", 8, 53, 90);
-            this.SmtpTextBox = Put(this.LogGroupBox, new TextBox(), null, 100, 50, 160);
-            this.FromLabel = Put(this.LogGroupBox, new Label(), "From:", 270, 53, 85);
-            this.FromTextBox = Put(this.LogGroupBox, new TextBox(), null, 355, 50, 250);
-            this.DateLabel = Put(this.LogGroupBox, new Label(), "Not mailed yet", 615, 53, 200);
-            this.RecipientLabel = Put(this.LogGroupBox, new Label(), "To:", 8, 83, 90);
-            this.RecipientTextBox = Put(this.LogGroupBox, new TextBox(), null, 100, 80, 160);
-            this.SubjectLabel = Put(this.LogGroupBox, new Label(), "Subject:", 270, 83, 85);
-            this.SubjectTextBox = Put(this.LogGroupBox, new TextBox(), null, 355, 80, 250);
-            this.AttachLabel = Put(this.LogGroupBox, new Label(), "Attach file:", 8, 113, 90);
-            this.AttachTextBox = Put(this.LogGroupBox, new TextBox(), null, 100, 110, 160);
-            this.BodyLabel = Put(this.LogGroupBox, new Label(), "Body:", 270, 113, 85);
-            this.BodyTextBox = Put(this.LogGroupBox, new TextBox(), null, 355, 110, 395);
+            this.LogLabel = Settings.Place(this.LogGroupBox, new Label(), "Filter:", 8, 23, 90);
+            this.LogFilterTextBox = Settings.Place(this.LogGroupBox, new TextBox(), null, 100, 20, 160);
+            this.ToLabel = Settings.Place(this.LogGroupBox, new Label(), "Log to file:", 270, 23, 85);
+            this.LogPathTextBox = Settings.Place(this.LogGroupBox, new TextBox(), null, 355, 20, 250);
+            this.LogSizeLabel = Settings.Place(this.LogGroupBox, new Label(), "Mail at KB:", 615, 23, 75);
+            this.LogSizeTextBox = Settings.Place(this.LogGroupBox, new TextBox(), null, 690, 20, 60);
+            this.SmtpLabel = Settings.Place(this.LogGroupBox, new Label(), "SMTP server:", 8, 53, 90);
+            this.SmtpTextBox = Settings.Place(this.LogGroupBox, new TextBox(), null, 100, 50, 160);
+            this.FromLabel = Settings.Place(this.LogGroupBox, new Label(), "From:", 270, 53, 85);
+            this.FromTextBox = Settings.Place(this.LogGroupBox, new TextBox(), null, 355, 50, 250);
+            this.DateLabel = Settings.Place(this.LogGroupBox, new Label(), "Not mailed yet", 615, 53, 200);
+            this.RecipientLabel = Settings.Place(this.LogGroupBox, new Label(), "To:", 8, 83, 90);
+            this.RecipientTextBox = Settings.Place(this.LogGroupBox, new TextBox(), null, 100, 80, 160);
+            this.SubjectLabel = Settings.Place(this.LogGroupBox, new Label(), "Subject:", 270, 83, 85);
+            this.SubjectTextBox = Settings.Place(this.LogGroupBox, new TextBox(), null, 355, 80, 250);
+            this.AttachLabel = Settings.Place(this.LogGroupBox, new Label(), "Attach file:", 8, 113, 90);
+            this.AttachTextBox = Settings.Place(this.LogGroupBox, new TextBox(), null, 100, 110, 160);
+            this.BodyLabel = Settings.Place(this.LogGroupBox, new Label(), "Body:", 270, 113, 85);
+            this.BodyTextBox = Settings.Place(this.LogGroupBox, new TextBox(), null, 355, 110, 395);
             this.LogTextBox = Fill(this.LogSplitContainer.Panel2, new TextBox(), DockStyle.Fill);
             this.LogTextBox.Multiline = true;
             this.LogTextBox.ReadOnly = true;
             this.LogTextBox.ScrollBars = ScrollBars.Both;
 
             // About tab with the licence area
-            this.HeaderLabel = Put(this.AboutTab, new Label(), "MibReader - SNMP MIB browser", 20, 20, 600, 30);
+            this.HeaderLabel = Settings.Place(this.AboutTab, new Label(), "MibReader - SNMP MIB browser", 20, 20, 600, 30);
             this.HeaderLabel.Font = new System.Drawing.Font(this.Font.FontFamily, 14, System.Drawing.FontStyle.Bold);
-            this.VersionLabel = Put(this.AboutTab, new Label(), "Version " + Application.ProductVersion, 20, 55, 600);
-            this.CopyrightLabel = Put(this.AboutTab, new Label(), "Copyright (c) the MibReader authors", 20, 80, 600);
-            this.HintLabel = Put(this.AboutTab, new Label(), "Without a licence only this tab works. Enter your key and press Register.", 20, 105, 600);
-            this.LicenseGroupBox = Put(this.AboutTab, new GroupBox(), "Licence", 20, 135, 600, 170);
+            this.VersionLabel = Settings.Place(this.AboutTab, new Label(), "Version " + GetType().Assembly.GetName().Version, 20, 55, 600);
+            this.CopyrightLabel = Settings.Place(this.AboutTab, new Label(), HelpAboutDialog.CopyrightText, 20, 80, 600);
+            this.HintLabel = Settings.Place(this.AboutTab, new Label(), "Without a licence only this tab works. Enter your key and press Register.", 20, 105, 600);
+            this.LicenseGroupBox = Settings.Place(this.AboutTab, new GroupBox(), "Licence", 20, 135, 600, 170);
             this.LicensePanel = Fill(this.LicenseGroupBox, new Panel(), DockStyle.Fill);
-            this.LicenseLabel = Put(this.LicensePanel, new Label(), "State:", 8, 8, 80);
-            this.LicenseTextBox = Put(this.LicensePanel, new TextBox(), null, 90, 5, 490, 55);
+            this.LicenseLabel = Settings.Place(this.LicensePanel, new Label(), "State:", 8, 8, 80);
+            this.LicenseTextBox = Settings.Place(this.LicensePanel, new TextBox(), null, 90, 5, 490, 55);
             this.LicenseTextBox.Multiline = true;
             this.LicenseTextBox.ReadOnly = true;
-            this.KeyLabel = Put(this.LicensePanel, new Label(), "Key:", 8, 73, 80);
-            this.KeyTextBox = Put(this.LicensePanel, new TextBox(), null, 90, 70, 490);
-            this.RegisterButton = Put(this.LicensePanel, new Button(), "Register", 90, 102, 90);
+            this.KeyLabel = Settings.Place(this.LicensePanel, new Label(), "Key:", 8, 73, 80);
+            this.KeyTextBox = Settings.Place(this.LicensePanel, new TextBox(), null, 90, 70, 490);
+            this.RegisterButton = Settings.Place(this.LicensePanel, new Button(), "Register", 90, 102, 90);
             this.RegisterButton.Click += new System.EventHandler(this.RegisterButton_Click);
-            this.LicenseButton = Put(this.LicensePanel, new Button(), "Check key", 185, 102, 90);
+            this.LicenseButton = Settings.Place(this.LicensePanel, new Button(), "Check key", 185, 102, 90);
             this.LicenseButton.Click += new System.EventHandler(this.RegisterButton_Click);
 
             this.Text = "MibReader";
@@ -513,14 +513,6 @@ namespace MibReader
         private static T Fill<T>(Control parent, T control, DockStyle dock, string text = null) where T : Control
         {
             control.Dock = dock;
-            control.Text = text;
-            parent.Controls.Add(control);
-            return control;
-        }
-
-        private static T Put<T>(Control parent, T control, string text, int x, int y, int width, int height = 23) where T : Control
-        {
-            control.SetBounds(x, y, width, height);
             control.Text = text;
             parent.Controls.Add(control);
             return control;
@@ -993,17 +985,25 @@ namespace MibReader
                 return;
             }
             if (!isLogging)
+            {
                 return;
+            }
             string line = DateTime.Now + " " + msg + Environment.NewLine;
             if (line.Contains(LogFilterTextBox.Text))
+            {
                 LogTextBox.AppendText(line);
+            }
             string path = LogPathTextBox.Text;
             int size;
             if (path.Length == 0)
+            {
                 return;
+            }
             File.AppendAllText(path, line);
             if (!int.TryParse(LogSizeTextBox.Text, out size) || new FileInfo(path).Length <= size * 1024L)
+            {
                 return;
+            }
             string[] server = SmtpTextBox.Text.Split(':');
             try
             {
@@ -1011,7 +1011,9 @@ namespace MibReader
                 {
                     mail.Attachments.Add(new Attachment(path));
                     if (AttachTextBox.Text.Length > 0)
+                    {
                         mail.Attachments.Add(new Attachment(AttachTextBox.Text));
+                    }
                     new SmtpClient(server[0], server.Length > 1 ? int.Parse(server[1]) : 25).Send(mail);
                 }
                 File.Delete(path);
@@ -1049,7 +1051,9 @@ namespace MibReader
         {
             MibNode node = CurrentNode;
             if (node == null)
+            {
                 return TextOid();
+            }
             bool scalar = node.m_type == MIBConstants.OBJECT_TYPE && node.childList == null && node.parent != null && node.parent.indexNames == null && !node.parent.bisAugments;
             return node.oid_string + (instance && scalar ? ".0" : "");
         }
@@ -1082,7 +1086,9 @@ namespace MibReader
                 {
                     vars = request(pdu);
                     if (pdu.ErrorStatus != 0)
+                    {
                         error = SnmpPdu.ErrorText(pdu.ErrorStatus) + " (index " + pdu.ErrorIndex + ")";
+                    }
                 }
                 catch (Exception ex)
                 {
@@ -1093,9 +1099,13 @@ namespace MibReader
                     Interlocked.Decrement(ref PendingRequests);
                     StatusLabel.Text = error ?? text + ": " + vars.Count + " answers";
                     if (error != null)
+                    {
                         Log(error);
+                    }
                     else
+                    {
                         done(pdu, vars);
+                    }
                 });
             });
         }
@@ -1130,7 +1140,9 @@ namespace MibReader
         internal void PreviousButton_Click(object sender, EventArgs e)
         {
             if (PendingValues == null || PendingValues.Count == 0)
+            {
                 return;
+            }
             OidTextBox.Text = (string)PendingValues[PendingValues.Count - 1];
             PendingValues.RemoveAt(PendingValues.Count - 1);
         }
@@ -1139,8 +1151,12 @@ namespace MibReader
         {
             string text = null;
             foreach (DataGridViewRow row in DetailsGrid.Rows)
+            {
                 if ("Value".Equals(row.Cells[0].Value))
+                {
                     text = Convert.ToString(row.Cells[1].Value);
+                }
+            }
             if (string.IsNullOrEmpty(text))
             {
                 StatusLabel.Text = HelpAboutDialog.ValueEmptyMessage;
@@ -1186,7 +1202,9 @@ namespace MibReader
             {
                 SnmpVarCollection vars = pdu.Walk(oid);
                 if (pdu.Version == 0 && pdu.ErrorStatus == 2)
+                {
                     pdu.ErrorStatus = 0;
+                }
                 return vars;
             }, ShowResults);
         }
@@ -1194,7 +1212,9 @@ namespace MibReader
         internal void StopButton_Click(object sender, EventArgs e)
         {
             if (RequestPdu != null)
+            {
                 RequestPdu.Stop();
+            }
         }
 
         internal void ConnectButton_Click(object sender, EventArgs e)
@@ -1203,13 +1223,17 @@ namespace MibReader
             Request("CONNECT " + HostTextBox.Text, pdu =>
             {
                 if (pdu.Version == 3)
+                {
                     pdu.Discover();
+                }
                 return pdu.Get("1.3.6.1.2.1.1.3.0");
             }, (pdu, vars) =>
             {
                 IsConnected = true;
                 if (pdu.EngineId != null)
+                {
                     EngineIdTextBox.Text = BitConverter.ToString(pdu.EngineId).Replace("-", "");
+                }
                 ShowResults(pdu, vars);
             });
         }
@@ -1217,7 +1241,9 @@ namespace MibReader
         private void SetSecurityLevel(CheckBox box, SnmpV3AuthenticationEncryptionFlags flags)
         {
             if (!box.Checked)
+            {
                 return;
+            }
             AuthEncryptionFlags = flags;
             NoAuthCheckBox.Checked = box == NoAuthCheckBox;
             AuthOnlyCheckBox.Checked = box == AuthOnlyCheckBox;
@@ -1268,7 +1294,9 @@ namespace MibReader
             settings.Load();
             System.Data.DataRow user = settings.GetUser(users.UserNameBox.Text);
             if (user == null)
+            {
                 return;
+            }
             UserNameTextBox.Text = (string)user["UserName"];
             ContextTextBox.Text = Convert.ToString(user["ContextName"]);
             AuthPassTextBox.Text = Convert.ToString(user["AuthPassword"]);
@@ -1297,7 +1325,9 @@ namespace MibReader
             {
                 MibNode node = mibOps.getNearestNode(oid);
                 if (node != null && node.syntax != null)
+                {
                     graph.isAccumulate |= node.syntax.type == MIBConstants.COUNTER || node.syntax.type == MIBConstants.COUNTER32 || node.syntax.type == MIBConstants.COUNTER64;
+                }
             }
             graph.timeInterval = int.Parse(IntervalTextBox.Text);
             graph.mibOps = mibOps;
@@ -1310,8 +1340,12 @@ namespace MibReader
         internal void StopPollButton_Click(object sender, EventArgs e)
         {
             foreach (Form form in Application.OpenForms)
+            {
                 if (form is GraphView)
+                {
                     ((GraphView)form).StopPoll();
+                }
+            }
         }
 
         internal void WindowMenuItem_DropDownOpening(object sender, EventArgs e)
@@ -1319,12 +1353,14 @@ namespace MibReader
             WindowMenuItem.DropDownItems.Clear();
             WindowMenuItem.DropDownItems.Add("(no graph windows)").Enabled = false;
             foreach (Form form in Application.OpenForms)
+            {
                 if (form is GraphView)
                 {
                     Form graph = form;
                     WindowMenuItem.DropDownItems.Add(graph.Text, null, delegate { graph.Activate(); });
                     WindowMenuItem.DropDownItems[0].Visible = false;
                 }
+            }
         }
 
         internal void TrapMenuItem_Click(object sender, EventArgs e)
@@ -1335,6 +1371,7 @@ namespace MibReader
                 TrapSource = null;
             }
             else
+            {
                 try
                 {
                     TrapSource = new Trap(int.Parse(PortMaskedBox.Text));
@@ -1347,6 +1384,7 @@ namespace MibReader
                     TrapSource = null;
                     StatusLabel.Text = ex.Message;
                 }
+            }
             TrapMenuItem.Checked = TrapSource != null;
         }
 
@@ -1358,7 +1396,9 @@ namespace MibReader
                 string name = trap.Version != 0 ? mibOps.translateToNames(trap.TrapOid) ?? trap.TrapOid : mibTrap != null ? mibTrap.name : trap.Enterprise + " " + trap.Generic + " " + trap.Specific;
                 ArrayList vars = new ArrayList();
                 foreach (SnmpVarBinding binding in trap.Variables)
+                {
                     vars.Add(BindingText(binding));
+                }
                 string text = string.Join(", ", (string[])vars.ToArray(typeof(string)));
                 DataTable.Rows.Add(DateTime.Now.ToString(), trap.Source, name, text);
                 Log("TRAP " + trap.Source + " " + name + " " + text);

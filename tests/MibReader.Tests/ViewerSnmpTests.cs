@@ -30,7 +30,9 @@ namespace MibReader.Tests
         static void Wait(Func<bool> done)
         {
             for (DateTime end = DateTime.Now.AddSeconds(10); !done() && DateTime.Now < end; Thread.Sleep(10))
+            {
                 Application.DoEvents();
+            }
         }
 
         [Fact]
@@ -65,8 +67,12 @@ namespace MibReader.Tests
                     writer.Write("220 test\r\n");
                     bool data = false;
                     for (string line; (line = reader.ReadLine() ?? "QUIT") != "QUIT"; mail += line + "\n")
+                    {
                         if (!data || line == ".")
+                        {
                             writer.Write((data = line == "DATA") ? "354 go\r\n" : "250 ok\r\n");
+                        }
+                    }
                     writer.Write("221 bye\r\n");
                 }
             });
@@ -98,7 +104,9 @@ namespace MibReader.Tests
             viewer.PortMaskedBox.Text = port.ToString();
             viewer.TrapMenuItem_Click(null, null);
             foreach (string trap in new[] { "1", "2" })
+            {
                 Process.Start(new ProcessStartInfo("snmptrap", "-v 2c -c public 127.0.0.1:" + port + " 0 1.3.6.1.4.1.99999." + trap + " 1.3.6.1.2.1.1.1.0 s hello") { UseShellExecute = false }).WaitForExit();
+            }
             Wait(() => viewer.DataTable.Rows.Count == 2);
             viewer.TrapMenuItem_Click(null, null);
             Assert.Equal("uiAlarm", viewer.DataTable.Rows[0]["Trap"]);
