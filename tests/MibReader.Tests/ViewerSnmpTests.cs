@@ -53,6 +53,26 @@ namespace MibReader.Tests
         }
 
         [Fact]
+        public void V3ConnectFindsTheEngineAndReportsAWrongPassword()
+        {
+            MibViewer viewer = Viewer();
+            viewer.EnableCheckBox.Checked = true;
+            viewer.UserNameTextBox.Text = "mibuser";
+            viewer.AuthPassTextBox.Text = "mibauthpass";
+            viewer.PrivPassTextBox.Text = "mibprivpass";
+            viewer.AuthPrivCheckBox.Checked = true;
+            viewer.AuthCheckBox.Checked = false;
+            viewer.ConnectButton_Click(null, null);
+            Wait(() => viewer.PendingRequests == 0);
+            Assert.True(viewer.IsConnected);
+            Assert.NotEqual("", viewer.EngineIdTextBox.Text);
+            viewer.AuthPassTextBox.Text = "wrongpass";
+            viewer.ConnectButton_Click(null, null);
+            Wait(() => viewer.PendingRequests == 0);
+            Assert.Contains("usmStatsWrongDigests", viewer.StatusLabel.Text);
+        }
+
+        [Fact]
         public void FullLogIsMailed()
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
