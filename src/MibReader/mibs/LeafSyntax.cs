@@ -42,13 +42,9 @@ namespace MibReader.mibs
         /// <summary>Minimum value of the variable.</summary>
         public long MIN = 0;
 
-        /// <summary>Copies this syntax; its range is copied too, so the copy can be
-        /// narrowed without changing the original.</summary>
         public object Clone()
         {
-            LeafSyntax copy = (LeafSyntax)MemberwiseClone();
-            copy.range = range == null ? null : (RangeList)range.Clone();
-            return copy;
+            return MemberwiseClone();
         }
     }
 

@@ -1,6 +1,6 @@
 /*
- * Holds the configuration and shared state of the MIB parser as fields, with no methods of its
- * own. Parse strictness runs from LENIENT 0 through NORMAL 1 and SERIOUS 2 to CRITICAL 3. The
+ * Holds the configuration and shared state of the MIB parser as fields, and loads MIB files
+ * into one OID tree, finds nodes and translates OIDs and values. Parse strictness runs from LENIENT 0 through NORMAL 1 and SERIOUS 2 to CRITICAL 3. The
  * message filter constants use the same 0 to 3 range, with WARNING_MESSAGES at 1 and
  * SERIOUS_MESSAGES at 2. parsingLevel starts at NORMAL while importsParsingLevel starts at
  * LENIENT. The err hashtables each collect one kind of finding, and modules, loadedModules and
@@ -596,13 +596,21 @@ namespace MibReader.mibs
                     return result;
                 }
                 mibFileName = fileName;
+                ArrayList added = new ArrayList();
                 foreach (MibModule m in MIBParser.parseMibFile(fileName, this, errors))
                 {
                     if (getMibModule(m.name) == null)
                     {
-                        addModule(m, errors, level);
+                        modules[m.name] = m;
+                        loadedModules.Add(m);
+                        moduleNameVector.Add(m.name);
+                        added.Add(m);
                     }
                     result.Add(getMibModule(m.name));
+                }
+                foreach (MibModule m in added)
+                {
+                    addModule(m, errors, level);
                 }
             }
             catch (Exception e)
@@ -614,11 +622,9 @@ namespace MibReader.mibs
             return result;
         }
 
+        /// <summary>Resolves a registered module's imports, OIDs and syntaxes.</summary>
         private void addModule(MibModule m, ArrayList errors, int level)
         {
-            modules[m.name] = m;
-            loadedModules.Add(m);
-            moduleNameVector.Add(m.name);
             resolver.resolveImports(m, errors, level);
             foreach (MibTC tc in values(m.tcList))
             {
@@ -698,19 +704,6 @@ namespace MibReader.mibs
             return n == null || n.oid_string == null ? null : n.oid_string + (i < 0 ? "" : name.Substring(i));
         }
 
-        public SnmpOID getSnmpOID(string nameOrOid)
-        {
-            string s = translateToNumbers(nameOrOid);
-            try
-            {
-                return s == null ? null : new SnmpOID(s);
-            }
-            catch (FormatException)
-            {
-                return null;
-            }
-        }
-
         /// <summary>The TRAP-TYPE of a v1 trap's enterprise and specific number; null if unknown.</summary>
         public MibTrap getTrap(string enterpriseOid, int specific)
         {
@@ -769,7 +762,7 @@ namespace MibReader.mibs
             return h == null ? (ICollection)new object[0] : h.Values;
         }
 
-        private static void addChild(MibNode parent, MibNode child)
+        internal static void addChild(MibNode parent, MibNode child)
         {
             if (parent == null)
             {
@@ -822,7 +815,7 @@ namespace MibReader.mibs
             }
             for (int i = n.parent == null ? 0 : 1; !linked && i < parts.Length; i++)
             {
-                ids.Add(int.Parse(parts[i]));
+                ids.Add(int.Parse(parts[i].Substring(parts[i].IndexOf('(') + 1).TrimEnd(')')));
             }
             n.oid_array = ids.ToArray();
             n.oid_string = SnmpOID.multiSubString(new SnmpOID(n.oid_array));

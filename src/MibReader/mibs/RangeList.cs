@@ -17,13 +17,7 @@ namespace MibReader.mibs
 
 		public object Clone()
 		{
-			RangeList copy = (RangeList)MemberwiseClone();
-			copy.values = values == null ? null : (long[])values.Clone();
-			copy.min = min == null ? null : (long[])min.Clone();
-			copy.max = max == null ? null : (long[])max.Clone();
-			copy.labels = labels == null ? null : (string[])labels.Clone();
-			copy.rangetype = rangetype == null ? null : (bool[])rangetype.Clone();
-			return copy;
+			return MemberwiseClone();
 		}
 	}
 }

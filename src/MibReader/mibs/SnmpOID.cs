@@ -74,7 +74,7 @@ namespace MibReader.mibs
                     int start = bytes.Count;
                     do
                     {
-                        bytes.Insert(start, (byte)((id & 0x7F) | (bytes.Count > start ? 0x80 : 0)));
+                        bytes.Insert(start, (byte)(id & 0x7F | (bytes.Count > start ? 0x80u : 0u)));
                         id >>= 7;
                     } while (id != 0);
                 }

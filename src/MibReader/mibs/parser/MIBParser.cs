@@ -746,16 +746,15 @@ namespace MibReader.mibs.parser
                 MibNode parent = parts.Length == 2 || i > 0 ? (MibNode)m.nodeList[i > 0 ? up.Substring(0, i) : up] : null;
                 if (parent == null)
                 {
-                    m.rootNodes.Add(x);
+                    if (parts.Length < 3 || m.nodeList[parts[0]] == null)
+                    {
+                        m.rootNodes.Add(x);
+                    }
                 }
                 else
                 {
                     x.parent = parent;
-                    if (parent.childList == null)
-                    {
-                        parent.childList = new ArrayList();
-                    }
-                    parent.childList.Add(x);
+                    MibOperations.addChild(parent, x);
                 }
                 if (x.syntax != null)
                 {

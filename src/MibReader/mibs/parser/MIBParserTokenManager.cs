@@ -78,7 +78,7 @@ namespace MibReader.mibs.parser
             else if (c == '"' || c == '\'')
             {
                 char quote = c;
-                while ((c = ASCII_UCodeESC_CharStream.readChar()) != quote && c != '\0')
+                while (((c = ASCII_UCodeESC_CharStream.readChar()) != quote || quote == '"' && peek() == '"' && ASCII_UCodeESC_CharStream.readChar() == '"') && c != '\0')
                 {
                 }
                 if (c == '\0')
