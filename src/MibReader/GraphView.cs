@@ -32,13 +32,10 @@ namespace MibReader
             Components = new System.ComponentModel.Container();
             PollTimer = new System.Windows.Forms.Timer(Components);
             PollTimer.Tick += delegate { Poll(); };
-            ChartControl = Settings.Place(this, new ZedGraph.ZedGraphControl(), "", 0, 0, 0);
-            ChartControl.Dock = System.Windows.Forms.DockStyle.Fill;
-            QueryButton = Settings.Place(this, new System.Windows.Forms.Button(), "Query", 0, 0, 0);
-            QueryButton.Dock = System.Windows.Forms.DockStyle.Bottom;
+            ChartControl = Settings.Fill(this, new ZedGraph.ZedGraphControl(), System.Windows.Forms.DockStyle.Fill);
+            QueryButton = Settings.Fill(this, new System.Windows.Forms.Button(), System.Windows.Forms.DockStyle.Bottom, "Query");
             QueryButton.Click += delegate { Poll(); };
-            StatusLabel = Settings.Place(this, new System.Windows.Forms.Label(), "", 0, 0, 0);
-            StatusLabel.Dock = System.Windows.Forms.DockStyle.Bottom;
+            StatusLabel = Settings.Fill(this, new System.Windows.Forms.Label(), System.Windows.Forms.DockStyle.Bottom);
             ClientSize = new System.Drawing.Size(600, 440);
             Text = "Graph";
             FormClosing += delegate { StopPoll(); };

@@ -271,8 +271,8 @@ namespace MibReader
             this.MainMenu = new MenuStrip();
             this.MainMenu.Items.AddRange(new ToolStripItem[] { new ToolStripMenuItem("&File", null, this.LoadMibMenuItem, this.OpenMenuItem, this.FileSeparator, this.PrintMenuItem, this.ExportMenuItem, this.ImportMenuItem, this.ExitMenuItem), this.ViewMenuItem, this.ToolsMenuItem, this.WindowMenuItem, new ToolStripMenuItem("&Help", null, this.HelpMenuItem, this.AboutMenuItem) });
 
-            this.MainTabs = Fill(this, new TabControl(), DockStyle.Fill);
-            this.StatusLabel = Fill(this, new Label(), DockStyle.Bottom, "Ready");
+            this.MainTabs = Settings.Fill(this, new TabControl(), DockStyle.Fill);
+            this.StatusLabel = Settings.Fill(this, new Label(), DockStyle.Bottom, "Ready");
             this.Controls.Add(this.MainMenu);
             this.MainMenuStrip = this.MainMenu;
             this.BrowseTab = Tab("Browse");
@@ -284,8 +284,8 @@ namespace MibReader
             this.AboutTab = Tab("About");
 
             // Browse tab: request area on top, MIB tree left, node details and results right.
-            this.MainSplitContainer = Fill(this.BrowseTab, new SplitContainer(), DockStyle.Fill);
-            this.RequestGroupBox = Fill(this.BrowseTab, new GroupBox(), DockStyle.Top, "Agent (host, port)");
+            this.MainSplitContainer = Settings.Fill(this.BrowseTab, new SplitContainer(), DockStyle.Fill);
+            this.RequestGroupBox = Settings.Fill(this.BrowseTab, new GroupBox(), DockStyle.Top, "Agent (host, port)");
             this.RequestGroupBox.Height = 70;
             this.HostTextBox = Settings.Place(this.RequestGroupBox, new TextBox(), null, 10, 30, 140);
             this.PortTextBox = Settings.Place(this.RequestGroupBox, new TextBox(), null, 155, 30, 50);
@@ -296,7 +296,7 @@ namespace MibReader
             this.EnableCheckBox = Settings.Place(this.RequestGroupBox, new CheckBox(), "v3", 500, 30, 45);
             this.ConnectButton = Settings.Place(this.RequestGroupBox, new Button(), "Connect", 550, 29, 80);
             this.ConnectButton.Click += new System.EventHandler(this.ConnectButton_Click);
-            this.SettingsGroupBox = Fill(this.RequestGroupBox, new GroupBox(), DockStyle.Right, "Request");
+            this.SettingsGroupBox = Settings.Fill(this.RequestGroupBox, new GroupBox(), DockStyle.Right, "Request");
             this.SettingsGroupBox.Width = 350;
             this.TimeoutLabel = Settings.Place(this.SettingsGroupBox, new Label(), "Timeout:", 8, 19, 58);
             this.TimeoutTextBox = Settings.Place(this.SettingsGroupBox, new TextBox(), null, 66, 16, 35);
@@ -305,23 +305,23 @@ namespace MibReader
             this.MaxRepLabel = Settings.Place(this.SettingsGroupBox, new Label(), "Max repetitions:", 205, 19, 102);
             this.MaxRepTextBox = Settings.Place(this.SettingsGroupBox, new TextBox(), null, 307, 16, 35);
             this.MainSplitContainer.FixedPanel = FixedPanel.Panel1;
-            this.MibTreeGroupBox = Fill(this.MainSplitContainer.Panel1, new GroupBox(), DockStyle.Fill, "MIB tree");
+            this.MibTreeGroupBox = Settings.Fill(this.MainSplitContainer.Panel1, new GroupBox(), DockStyle.Fill, "MIB tree");
             this.TreeImageList = new ImageList(this.Components);
-            this.MibTree = Fill(this.MibTreeGroupBox, new TreeView(), DockStyle.Fill);
+            this.MibTree = Settings.Fill(this.MibTreeGroupBox, new TreeView(), DockStyle.Fill);
             this.MibTree.HideSelection = false;
             this.MibTree.AfterSelect += new TreeViewEventHandler(this.MibTree_AfterSelect);
-            this.TreeGroupBox = Fill(this.MainSplitContainer.Panel1, new GroupBox(), DockStyle.Top, "Search (View > Find) / Resolve");
+            this.TreeGroupBox = Settings.Fill(this.MainSplitContainer.Panel1, new GroupBox(), DockStyle.Top, "Search (View > Find) / Resolve");
             this.TreeGroupBox.Height = 80;
             this.SearchTextBox = Settings.Place(this.TreeGroupBox, new TextBox(), null, 8, 20, 210);
             this.OidInputTextBox = Settings.Place(this.TreeGroupBox, new TextBox(), null, 8, 48, 210);
             this.ResolveButton = Settings.Place(this.TreeGroupBox, new Button(), "Resolve", 224, 47, 80);
             this.ResolveButton.Click += new System.EventHandler(this.ResolveButton_Click);
-            this.DetailSplitContainer = Fill(this.MainSplitContainer.Panel2, new SplitContainer(), DockStyle.Fill);
+            this.DetailSplitContainer = Settings.Fill(this.MainSplitContainer.Panel2, new SplitContainer(), DockStyle.Fill);
             this.DetailSplitContainer.Orientation = Orientation.Horizontal;
             this.DetailSplitContainer.FixedPanel = FixedPanel.Panel1;
-            this.ValuesGroupBox = Fill(this.DetailSplitContainer.Panel1, new GroupBox(), DockStyle.Fill, "Node");
+            this.ValuesGroupBox = Settings.Fill(this.DetailSplitContainer.Panel1, new GroupBox(), DockStyle.Fill, "Node");
             this.ValuesGroupBox.Padding = new Padding(3, 48, 3, 3);
-            this.DetailsGrid = Fill(this.ValuesGroupBox, new DataGridView(), DockStyle.Fill);
+            this.DetailsGrid = Settings.Fill(this.ValuesGroupBox, new DataGridView(), DockStyle.Fill);
             this.DetailsGrid.Columns.Add("Name", "Name");
             this.DetailsGrid.Columns.Add("Value", "Value");
             this.DetailsGrid.Columns[0].ReadOnly = true;
@@ -333,9 +333,9 @@ namespace MibReader
             this.NameLabel = Settings.Place(this.ValuesGroupBox, new Label(), "Name:", 260, 23, 45);
             this.NameTextBox = Settings.Place(this.ValuesGroupBox, new TextBox(), null, 305, 20, 150);
             this.ValueLabel = Settings.Place(this.ValuesGroupBox, new Label(), "Value: edit the last row; Set sends it", 465, 23, 200);
-            this.ResultGroupBox = Fill(this.DetailSplitContainer.Panel2, new GroupBox(), DockStyle.Fill, "Results");
-            this.ResultTree = Fill(this.ResultGroupBox, new TreeView(), DockStyle.Fill);
-            this.ResultPanel = Fill(this.ResultGroupBox, new Panel(), DockStyle.Top);
+            this.ResultGroupBox = Settings.Fill(this.DetailSplitContainer.Panel2, new GroupBox(), DockStyle.Fill, "Results");
+            this.ResultTree = Settings.Fill(this.ResultGroupBox, new TreeView(), DockStyle.Fill);
+            this.ResultPanel = Settings.Fill(this.ResultGroupBox, new Panel(), DockStyle.Top);
             this.ResultPanel.Height = 62;
             this.GetButton = Settings.Place(this.ResultPanel, new Button(), "Get", 3, 3, 75);
             this.GetButton.Click += new System.EventHandler(this.GetButton_Click);
@@ -365,9 +365,9 @@ namespace MibReader
             this.PrintDialog.Document = this.PrintDocument;
 
             // Trap tab
-            this.TrapGroupBox = Fill(this.TrapTab, new GroupBox(), DockStyle.Fill, "Received traps");
+            this.TrapGroupBox = Settings.Fill(this.TrapTab, new GroupBox(), DockStyle.Fill, "Received traps");
             this.TrapGroupBox.Padding = new Padding(3, 50, 3, 3);
-            this.TrapGrid = Fill(this.TrapGroupBox, new DataGridView(), DockStyle.Fill);
+            this.TrapGrid = Settings.Fill(this.TrapGroupBox, new DataGridView(), DockStyle.Fill);
             this.TrapGrid.ReadOnly = true;
             this.TrapGrid.AllowUserToAddRows = false;
             this.TrapGrid.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
@@ -389,7 +389,7 @@ namespace MibReader
             this.ImportButton.Click += new System.EventHandler(this.ImportButton_Click);
 
             // Poll tab
-            this.PollGroupBox = Fill(this.PollTab, new GroupBox(), DockStyle.Fill, "Poll the current OID or the added ones into a graph");
+            this.PollGroupBox = Settings.Fill(this.PollTab, new GroupBox(), DockStyle.Fill, "Poll the current OID or the added ones into a graph");
             this.RepeatCheckBox = Settings.Place(this.PollGroupBox, new CheckBox(), "Repeat every (seconds):", 8, 25, 170);
             this.IntervalTextBox = Settings.Place(this.PollGroupBox, new TextBox(), "5", 180, 25, 45);
             this.AddButton = Settings.Place(this.PollGroupBox, new Button(), "Add OID", 240, 24, 80);
@@ -400,7 +400,7 @@ namespace MibReader
             this.StopPollButton.Click += new System.EventHandler(this.StopPollButton_Click);
 
             // SNMPv3 tab
-            this.V3GroupBox = Fill(this.V3Tab, new GroupBox(), DockStyle.Fill, "SNMPv3 user");
+            this.V3GroupBox = Settings.Fill(this.V3Tab, new GroupBox(), DockStyle.Fill, "SNMPv3 user");
             this.UserLabel = Settings.Place(this.V3GroupBox, new Label(), "User name:", 8, 28, 90);
             this.UserNameTextBox = Settings.Place(this.V3GroupBox, new TextBox(), null, 100, 25, 160);
             this.BrowseButton = Settings.Place(this.V3GroupBox, new Button(), "Users...", 270, 24, 80);
@@ -413,7 +413,7 @@ namespace MibReader
             this.ApplyButton.Click += new System.EventHandler(this.ApplyButton_Click);
 
             // Security tab
-            this.AuthGroupBox = Fill(this.SecurityTab, new GroupBox(), DockStyle.Fill, "Security");
+            this.AuthGroupBox = Settings.Fill(this.SecurityTab, new GroupBox(), DockStyle.Fill, "Security");
             this.SecurityLabel = Settings.Place(this.AuthGroupBox, new Label(), "Level:", 8, 28, 110);
             this.NoAuthCheckBox = Settings.Place(this.AuthGroupBox, new CheckBox(), "noAuthNoPriv", 120, 25, 110);
             this.NoAuthCheckBox.CheckedChanged += new System.EventHandler(this.NoAuthCheckBox_CheckedChanged);
@@ -433,10 +433,10 @@ namespace MibReader
             this.PrivCheckBox.CheckedChanged += new System.EventHandler(this.PrivCheckBox_CheckedChanged);
 
             // Log tab: settings and mail on top, the log below.
-            this.LogSplitContainer = Fill(this.LogTab, new SplitContainer(), DockStyle.Fill);
+            this.LogSplitContainer = Settings.Fill(this.LogTab, new SplitContainer(), DockStyle.Fill);
             this.LogSplitContainer.Orientation = Orientation.Horizontal;
             this.LogSplitContainer.FixedPanel = FixedPanel.Panel1;
-            this.LogGroupBox = Fill(this.LogSplitContainer.Panel1, new GroupBox(), DockStyle.Fill, "Log");
+            this.LogGroupBox = Settings.Fill(this.LogSplitContainer.Panel1, new GroupBox(), DockStyle.Fill, "Log");
             this.LogLabel = Settings.Place(this.LogGroupBox, new Label(), "Filter:", 8, 23, 90);
             this.LogFilterTextBox = Settings.Place(this.LogGroupBox, new TextBox(), null, 100, 20, 160);
             this.ToLabel = Settings.Place(this.LogGroupBox, new Label(), "Log to file:", 270, 23, 85);
@@ -456,7 +456,7 @@ namespace MibReader
             this.AttachTextBox = Settings.Place(this.LogGroupBox, new TextBox(), null, 100, 110, 160);
             this.BodyLabel = Settings.Place(this.LogGroupBox, new Label(), "Body:", 270, 113, 85);
             this.BodyTextBox = Settings.Place(this.LogGroupBox, new TextBox(), null, 355, 110, 395);
-            this.LogTextBox = Fill(this.LogSplitContainer.Panel2, new TextBox(), DockStyle.Fill);
+            this.LogTextBox = Settings.Fill(this.LogSplitContainer.Panel2, new TextBox(), DockStyle.Fill);
             this.LogTextBox.Multiline = true;
             this.LogTextBox.ReadOnly = true;
             this.LogTextBox.ScrollBars = ScrollBars.Both;
@@ -468,7 +468,7 @@ namespace MibReader
             this.CopyrightLabel = Settings.Place(this.AboutTab, new Label(), HelpAboutDialog.CopyrightText, 20, 80, 600);
             this.HintLabel = Settings.Place(this.AboutTab, new Label(), "Without a licence only this tab works. Enter your key and press Register.", 20, 105, 600);
             this.LicenseGroupBox = Settings.Place(this.AboutTab, new GroupBox(), "Licence", 20, 135, 600, 170);
-            this.LicensePanel = Fill(this.LicenseGroupBox, new Panel(), DockStyle.Fill);
+            this.LicensePanel = Settings.Fill(this.LicenseGroupBox, new Panel(), DockStyle.Fill);
             this.LicenseLabel = Settings.Place(this.LicensePanel, new Label(), "State:", 8, 8, 80);
             this.LicenseTextBox = Settings.Place(this.LicensePanel, new TextBox(), null, 90, 5, 490, 55);
             this.LicenseTextBox.Multiline = true;
@@ -508,14 +508,6 @@ namespace MibReader
             TabPage tab = new TabPage(text);
             MainTabs.TabPages.Add(tab);
             return tab;
-        }
-
-        private static T Fill<T>(Control parent, T control, DockStyle dock, string text = null) where T : Control
-        {
-            control.Dock = dock;
-            control.Text = text;
-            parent.Controls.Add(control);
-            return control;
         }
 
         private int PrintPage;
@@ -1021,7 +1013,7 @@ namespace MibReader
             }
             catch (Exception ex)
             {
-                StatusLabel.Text = ex.Message;
+                Status(ex.Message);
             }
         }
 
@@ -1076,7 +1068,7 @@ namespace MibReader
         {
             SnmpPdu pdu = RequestPdu = CreatePdu();
             Interlocked.Increment(ref PendingRequests);
-            StatusLabel.Text = text;
+            Status(text);
             Log(text);
             ThreadPool.QueueUserWorkItem(delegate
             {
@@ -1097,7 +1089,7 @@ namespace MibReader
                 Invoke((MethodInvoker)delegate
                 {
                     Interlocked.Decrement(ref PendingRequests);
-                    StatusLabel.Text = error ?? text + ": " + vars.Count + " answers";
+                    Status(error ?? text + ": " + vars.Count + " answers");
                     if (error != null)
                     {
                         Log(error);
@@ -1159,7 +1151,7 @@ namespace MibReader
             }
             if (string.IsNullOrEmpty(text))
             {
-                StatusLabel.Text = HelpAboutDialog.ValueEmptyMessage;
+                Status(HelpAboutDialog.ValueEmptyMessage);
                 return;
             }
             string oid = SelectedOid(true);
@@ -1290,9 +1282,7 @@ namespace MibReader
         {
             Users users = new Users();
             users.ShowDialog(this);
-            XMLSettings settings = new XMLSettings();
-            settings.Load();
-            System.Data.DataRow user = settings.GetUser(users.UserNameBox.Text);
+            System.Data.DataRow user = new XMLSettings().GetUser(users.UserNameBox.Text);
             if (user == null)
             {
                 return;
@@ -1312,7 +1302,7 @@ namespace MibReader
         {
             string oid = SelectedOid(true);
             (PendingOids = PendingOids ?? new ArrayList()).Add(oid);
-            StatusLabel.Text = oid + " added to the poll list";
+            Status(oid + " added to the poll list");
         }
 
         internal void StartPollButton_Click(object sender, EventArgs e)
@@ -1382,7 +1372,7 @@ namespace MibReader
                 catch (Exception ex)
                 {
                     TrapSource = null;
-                    StatusLabel.Text = ex.Message;
+                    Status(ex.Message);
                 }
             }
             TrapMenuItem.Checked = TrapSource != null;
@@ -1392,7 +1382,7 @@ namespace MibReader
         {
             Invoke((MethodInvoker)delegate
             {
-                MibTrap mibTrap = trap.Version == 0 ? mibOps.getTrap(trap.Enterprise, trap.Specific) : null;
+                MibTrap mibTrap = trap.Version == 0 && trap.Generic == 6 ? mibOps.getTrap(trap.Enterprise, trap.Specific) : null;
                 string name = trap.Version != 0 ? mibOps.translateToNames(trap.TrapOid) ?? trap.TrapOid : mibTrap != null ? mibTrap.name : trap.Enterprise + " " + trap.Generic + " " + trap.Specific;
                 ArrayList vars = new ArrayList();
                 foreach (SnmpVarBinding binding in trap.Variables)

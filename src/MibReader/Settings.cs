@@ -162,6 +162,15 @@ namespace MibReader
             return control;
         }
 
+        /// <summary>Layout helper of the forms: docks the control in its parent.</summary>
+        internal static T Fill<T>(Control parent, T control, DockStyle dock, string text = null) where T : Control
+        {
+            control.Dock = dock;
+            control.Text = text;
+            parent.Controls.Add(control);
+            return control;
+        }
+
         /// <summary>Stores and saves the values; returns the refusal message or null.</summary>
         internal string Store()
         {

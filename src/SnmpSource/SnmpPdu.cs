@@ -146,7 +146,7 @@ namespace SnmpSource
                     msg = SnmpValue.Tlv(4, Des(privKey, salt, msg, true));
                 }
                 System.Byte[] sec = SnmpValue.Tlv(0x30, SnmpValue.Tlv(4, EngineId), Int(boots), Int(time + (System.Int32)(System.DateTime.Now - synced).TotalSeconds), SnmpValue.Tlv(4, SnmpValue.Latin1.GetBytes(UserName)), SnmpValue.Tlv(4, new System.Byte[level > 0 ? 12 : 0]), SnmpValue.Tlv(4, salt));
-                msg = SnmpValue.Tlv(0x30, Int(3), SnmpValue.Tlv(0x30, Int(id), Int(65507), SnmpValue.Tlv(4, new System.Byte[] { (System.Byte)(level | 4) }), Int(3)), SnmpValue.Tlv(4, sec), msg);
+                msg = SnmpValue.Tlv(0x30, Int(3), SnmpValue.Tlv(0x30, Int(id), Int(65507), SnmpValue.Tlv(4, new System.Byte[] { (System.Byte)(level | (System.Int32)SnmpV3AuthenticationEncryptionFlags.Reportable) }), Int(3)), SnmpValue.Tlv(4, sec), msg);
                 if (level > 0)
                 {
                     Sign(msg, authKey, new System.Byte[12]);

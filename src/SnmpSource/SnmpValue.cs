@@ -78,7 +78,7 @@ namespace SnmpSource
                     System.UInt64 id = 0;
                     foreach (System.Byte x in c)
                     {
-                        id = id << 7 | (System.UInt64)(x & 0x7F);
+                        id = id << 7 | x & 0x7FUL;
                         if (x < 0x80)
                         {
                             s.Append(s.Length > 0 ? "." + id : System.Math.Min(id / 40, 2) + "." + (id - 40 * System.Math.Min(id / 40, 2)));

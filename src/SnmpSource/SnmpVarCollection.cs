@@ -4,22 +4,22 @@ namespace SnmpSource
     {
         internal System.Collections.ArrayList Items = new System.Collections.ArrayList();
 
-        public int Count
+        public System.Int32 Count
         {
             get { return Items.Count; }
         }
 
-        public bool IsSynchronized
+        public System.Boolean IsSynchronized
         {
             get { return Items.IsSynchronized; }
         }
 
-        public object SyncRoot
+        public System.Object SyncRoot
         {
             get { return Items.SyncRoot; }
         }
 
-        public void CopyTo(System.Array array, int index)
+        public void CopyTo(System.Array array, System.Int32 index)
         {
             Items.CopyTo(array, index);
         }
