@@ -34,6 +34,16 @@ namespace MibReader.Tests
         }
 
         [Fact]
+        public void ModuleImportsALaterModuleOfItsFile()
+        {
+            ArrayList errors = new ArrayList();
+            MibOperations ops = Load("TWO-MODULES.mib", errors);
+            Assert.Empty(errors);
+            Assert.Equal("1.3.6.1.4.1.4444.0.1", ops.translateToNumbers("aObj"));
+            Assert.Equal("1.3.6.1.4.1.5555.9", ops.translateToNumbers("aDeep"));
+        }
+
+        [Fact]
         public void ValuesShowAsTextBySyntax()
         {
             MibOperations ops = Load("TEST-A-MIB.mib", new ArrayList());
