@@ -793,7 +793,8 @@ namespace MibReader.mibs
             if (!linked && !char.IsDigit(parts[0][0]))
             {
                 MibModule m = n.moduleName == null ? null : getMibModule(n.moduleName);
-                n.parent = m != null && m.nodeList[parts[0]] != null ? (MibNode)m.nodeList[parts[0]] : getMibNode(parts[0]);
+                string first = parts[0].Split('(')[0];
+                n.parent = m != null && m.nodeList[first] != null ? (MibNode)m.nodeList[first] : getMibNode(first);
                 if (n.parent == null)
                 {
                     return false;
