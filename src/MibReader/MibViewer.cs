@@ -580,6 +580,7 @@ namespace MibReader
             AuthPrivCheckBox.Checked = Settings.intSecurityLevel == 3;
             AuthCheckBox.Checked = Settings.intAuthMethod == 1;
             PrivCheckBox.Checked = Settings.intSecurityLevel == 3;
+            mibOps.mibFileDir = Settings.strMibFileDir;
         }
 
         private void LoadMibMenuItem_Click(object sender, EventArgs e)

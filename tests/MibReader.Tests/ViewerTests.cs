@@ -11,6 +11,7 @@ namespace MibReader.Tests
     {
         private static MibViewer Loaded()
         {
+            Settings.strMibFileDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Mibs", "ops"); // TEST-B-MIB's folder
             MibViewer viewer = new MibViewer();
             Assert.NotEqual(IntPtr.Zero, viewer.MibTree.Handle); // the tree raises AfterSelect only with its window
             Assert.True(viewer.LoadMib(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Mibs", "VIEWER-TEST-MIB.mib")));
@@ -35,7 +36,7 @@ namespace MibReader.Tests
             TreeNode module = Loaded().MibTree.Nodes["VIEWER-TEST-MIB"];
             Assert.Equal("viewerTest(99991)", module.Nodes[0].Text);
             Assert.Equal("viewerObjects(1)", module.Nodes[0].Nodes[0].Text);
-            Assert.Equal("ViewerState", module.Nodes[1].Nodes[0].Text);
+            Assert.Equal("ViewerState", module.Nodes[2].Nodes[0].Text);
         }
 
         [Fact]
@@ -61,6 +62,7 @@ namespace MibReader.Tests
             Assert.Equal("viewerState", viewer.CurrentNode.label);
             Assert.Equal("1.3.6.1.4.1.99991.1.1", viewer.Resolve("viewerName"));
             Assert.Equal("viewerName", viewer.CurrentNode.label);
+            Assert.Equal("1.3.6.1.4.1.2021.4242", viewer.Resolve("viewerDir"));
             Assert.Null(viewer.Resolve("noSuchName"));
             Assert.Contains("noSuchName", viewer.StatusLabel.Text);
         }
