@@ -1105,11 +1105,18 @@ namespace MibReader
 
         private void ShowResults(SnmpPdu pdu, SnmpVarCollection vars)
         {
+            TreeNode last = null;
+            ResultTree.BeginUpdate();
             foreach (SnmpVarBinding binding in vars)
             {
                 string line = BindingText(binding);
-                ResultTree.Nodes.Add(line).EnsureVisible();
+                last = ResultTree.Nodes.Add(line);
                 Log(line);
+            }
+            ResultTree.EndUpdate();
+            if (last != null)
+            {
+                last.EnsureVisible();
             }
         }
 
