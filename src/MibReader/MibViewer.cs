@@ -1192,7 +1192,7 @@ namespace MibReader
                 case MIBConstants.OBJECT_IDENTIFIER:
                     return new SnmpObjectIdValue { RawId = mibOps.translateToNumbers(text) ?? text };
             }
-            return new SnmpOctetStringValue { RawText = text };
+            return new SnmpOctetStringValue { RawText = SnmpValue.Latin1.GetString(System.Text.Encoding.GetEncoding(SnmpAPI.ENCODING).GetBytes(text)) };
         }
 
         internal void WalkButton_Click(object sender, EventArgs e)

@@ -50,6 +50,13 @@ namespace MibReader.Tests
             viewer.DetailsGrid.Rows.Add("Value", "");
             viewer.SetButton_Click(null, null);
             Assert.Equal(HelpAboutDialog.ValueEmptyMessage, viewer.StatusLabel.Text);
+            viewer.DetailsGrid.Rows[0].Cells[1].Value = "Zürich";
+            viewer.CommunityTextBox.Text = "private";
+            viewer.CurrentNode = null;
+            viewer.OidTextBox.Text = "1.3.6.1.2.1.1.6.0";
+            viewer.SetButton_Click(null, null);
+            Wait(() => viewer.PendingRequests == 0);
+            Assert.Equal("uiSystem.6.0 = Zürich", viewer.ResultTree.Nodes[viewer.ResultTree.Nodes.Count - 1].Text);
         }
 
         [Fact]
