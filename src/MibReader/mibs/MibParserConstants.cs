@@ -111,7 +111,7 @@ namespace MibReader.mibs
 		
 		public const byte CHECK_OCCURRENCE_OF_INDEX_NODE = 165;
 		public const byte CHECK_OCCURRENCE_OF_ROWSTATUS_NODE = 166;
-		public const byte CHECK_IMPLIED_NODE_TYPE = 168;
+		public const byte CHECK_IMPLIED_NODE_TYPE = 167;
 		public const byte CHECK_OCCURENCE_OF_IMPLIED_NODE = 168;
 		public const byte CHECK_RECURSIVE_AUGMENTS_CONSTRUCT = 163;
 		
