@@ -83,20 +83,20 @@ namespace MibReader.mibs
             return byteValue;
         }
 
-        /// <summary>Writes the OID's type, length and content into b at offset a and returns the
+        /// <summary>Writes the OID's type, length and content into buffer at offset and returns the
         /// offset past it.</summary>
-        public override int encode(byte[] b, int a)
+        public override int encode(byte[] buffer, int offset)
         {
             byte[] content = toBytes();
-            b[a++] = Type;
+            buffer[offset++] = Type;
             if (content.Length > 127)
             {
-                b[a++] = 0x82;
-                b[a++] = (byte)(content.Length >> 8);
+                buffer[offset++] = 0x82;
+                buffer[offset++] = (byte)(content.Length >> 8);
             }
-            b[a++] = (byte)content.Length;
-            Array.Copy(content, 0, b, a, content.Length);
-            return a + content.Length;
+            buffer[offset++] = (byte)content.Length;
+            Array.Copy(content, 0, buffer, offset, content.Length);
+            return offset + content.Length;
         }
 
         public override object getVarObject()

@@ -8,7 +8,7 @@ namespace MibReader.mibs
 		
 		/// <summary>encodes the passed value to Byte-Array and returns the Byte-array
 		/// </summary>
-		abstract public int encode(byte[] b, int a);
+		abstract public int encode(byte[] buffer, int offset);
 		
 		/// <summary>gets the Value present in the given SnmpVar object
 		/// </summary>
