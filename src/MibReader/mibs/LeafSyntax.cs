@@ -51,9 +51,9 @@ namespace MibReader.mibs
     /// <summary>The BaseSyntax view of a LeafSyntax.</summary>
     public partial class LeafSyntax : BaseSyntax
     {
-        public void setRange(RangeList b)
+        public void setRange(RangeList range)
         {
-            range = b;
+            this.range = range;
         }
 
         public RangeList getRange()

@@ -9,7 +9,7 @@ namespace MibReader.mibs.parser
 		* sets the RangeList
 		*/
 		
-		void  setRange(RangeList b);
+		void  setRange(RangeList range);
 		/*
 		* gets the RangeList
 		*/

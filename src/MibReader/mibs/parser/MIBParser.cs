@@ -320,9 +320,9 @@ namespace MibReader.mibs.parser
         internal static int LastGenIndex;
         internal static int ScanPosition;
 
-        public void setRange(RangeList b)
+        public void setRange(RangeList range)
         {
-            LastSyntax.range = b;
+            LastSyntax.range = range;
         }
 
         public RangeList getRange()
