@@ -304,18 +304,18 @@ namespace MibReader.mibs
 
         /// <summary>
         /// Holds only the comma, so splitting with it breaks a comma separated list apart but keeps
-        /// surrounding spaces: "ifIndex, ifDescr".Split(WhitespaceChars) yields "ifIndex" and "
+        /// surrounding spaces: "ifIndex, ifDescr".Split(CommaChars) yields "ifIndex" and "
         /// ifDescr". Being static readonly fixes the array reference but not its elements. One
         /// array serves every caller in the assembly, so its contents must be left unchanged.
         /// </summary>
-        internal static readonly char[] WhitespaceChars = new char[] { ',' };
+        internal static readonly char[] CommaChars = new char[] { ',' };
 
         /// <summary>
         /// Splits text on whitespace and on braces, comma and semicolon. With String.Split and
         /// StringSplitOptions.RemoveEmptyEntries, "{ mib-2 1 }" yields "mib-2" and "1"; without
         /// that option, the brace and the space beside it produce empty strings between them.
         /// Parentheses and hyphens are not in the set, so "org(3)" or "mib-2" stays a single token.
-        /// As with WhitespaceChars, the shared array's elements must not be altered.
+        /// As with CommaChars, the shared array's elements must not be altered.
         /// </summary>
         internal static readonly char[] SeparatorChars = new char[]
         {
