@@ -1354,8 +1354,7 @@ namespace MibReader
             {
                 if (form is GraphView)
                 {
-                    Form graph = form;
-                    WindowMenuItem.DropDownItems.Add(graph.Text, null, delegate { graph.Activate(); });
+                    WindowMenuItem.DropDownItems.Add(form.Text, null, delegate { form.Activate(); });
                     WindowMenuItem.DropDownItems[0].Visible = false;
                 }
             }

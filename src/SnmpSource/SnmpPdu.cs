@@ -117,7 +117,6 @@ namespace SnmpSource
                 vbs[i] = SnmpValue.Tlv(0x30, new SnmpObjectIdValue { RawId = oids[i] }.Encode(), (value ?? new SnmpDisplayStringValue { RawName = "NULL" }).Encode());
             }
             System.Byte[] msg = SnmpValue.Tlv(type, Int(id), Int(nonRep), Int(maxRep), SnmpValue.Tlv(0x30, vbs));
-            System.Int32 level = 0;
             System.Boolean discovering = oids.Length == 0;
             if (Version == 3)
             {
@@ -125,7 +124,7 @@ namespace SnmpSource
                 {
                     Discover();
                 }
-                level = discovering ? 0 : (System.Int32)Flags & 3;
+                System.Int32 level = discovering ? 0 : (System.Int32)Flags & 3;
                 System.String keys = level + AuthMethod.ToString() + AuthPassword + "\n" + PrivPassword + System.BitConverter.ToString(EngineId);
                 if (keys != keyed)
                 {

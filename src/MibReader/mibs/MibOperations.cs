@@ -759,7 +759,7 @@ namespace MibReader.mibs
 
         private static ICollection values(Hashtable h)
         {
-            return h == null ? (ICollection)new object[0] : h.Values;
+            return h == null ? new object[0] : h.Values;
         }
 
         internal static void addChild(MibNode parent, MibNode child)
