@@ -15,7 +15,7 @@ namespace SnmpSource
         internal override System.Byte[] Encode()
         {
             System.Int32 i = System.Array.IndexOf(Names, RawName);
-            return Tlv(i == 3 ? 5 : 0x80 + i);
+            return Tlv(i == 3 ? MibReader.mibs.ASNTypes.ASN_NULL : MibReader.mibs.ASNTypes.ASN_CONTEXT + i);
         }
     }
 }

@@ -11,7 +11,7 @@ namespace SnmpSource
 
         internal override System.Byte[] Encode()
         {
-            return Tlv(2, Int(RawNumber));
+            return Tlv(MibReader.mibs.ASNTypes.ASN_INTEGER, Int(RawNumber));
         }
     }
 }

@@ -11,7 +11,7 @@ namespace SnmpSource
 
         internal override System.Byte[] Encode()
         {
-            return Tlv(6, new MibReader.mibs.SnmpOID(RawId).toBytes());
+            return Tlv(MibReader.mibs.ASNTypes.ASN_OBJECT_ID, new MibReader.mibs.SnmpOID(RawId).toBytes());
         }
     }
 }

@@ -11,7 +11,7 @@ namespace SnmpSource
 
         internal override System.Byte[] Encode()
         {
-            return Tlv(4, Latin1.GetBytes(RawText));
+            return Tlv(MibReader.mibs.ASNTypes.ASN_OCTET_STR, Latin1.GetBytes(RawText));
         }
     }
 }

@@ -133,7 +133,7 @@ namespace SnmpSource
                     keyed = keys;
                 }
                 System.Byte[] salt = new System.Byte[level == 3 ? 8 : 0];
-                msg = SnmpValue.Tlv(0x30, SnmpValue.Tlv(4, EngineId), SnmpValue.Tlv(4, SnmpValue.Latin1.GetBytes(ContextName)), msg);
+                msg = SnmpValue.Tlv(0x30, SnmpValue.Tlv(MibReader.mibs.ASNTypes.ASN_OCTET_STR, EngineId), SnmpValue.Tlv(MibReader.mibs.ASNTypes.ASN_OCTET_STR, SnmpValue.Latin1.GetBytes(ContextName)), msg);
                 if (level == 3)
                 {
                     System.Int32 n = System.Threading.Interlocked.Increment(ref saltCounter);
@@ -142,10 +142,10 @@ namespace SnmpSource
                         salt[i] = (System.Byte)(boots >> 24 - 8 * i);
                         salt[i + 4] = (System.Byte)(n >> 24 - 8 * i);
                     }
-                    msg = SnmpValue.Tlv(4, Des(privKey, salt, msg, true));
+                    msg = SnmpValue.Tlv(MibReader.mibs.ASNTypes.ASN_OCTET_STR, Des(privKey, salt, msg, true));
                 }
-                System.Byte[] sec = SnmpValue.Tlv(0x30, SnmpValue.Tlv(4, EngineId), Int(boots), Int(time + (System.Int32)(System.DateTime.Now - synced).TotalSeconds), SnmpValue.Tlv(4, SnmpValue.Latin1.GetBytes(UserName)), SnmpValue.Tlv(4, new System.Byte[level > 0 ? 12 : 0]), SnmpValue.Tlv(4, salt));
-                msg = SnmpValue.Tlv(0x30, Int(3), SnmpValue.Tlv(0x30, Int(id), Int(65507), SnmpValue.Tlv(4, new System.Byte[] { (System.Byte)(level | (System.Int32)SnmpV3AuthenticationEncryptionFlags.Reportable) }), Int(3)), SnmpValue.Tlv(4, sec), msg);
+                System.Byte[] sec = SnmpValue.Tlv(0x30, SnmpValue.Tlv(MibReader.mibs.ASNTypes.ASN_OCTET_STR, EngineId), Int(boots), Int(time + (System.Int32)(System.DateTime.Now - synced).TotalSeconds), SnmpValue.Tlv(MibReader.mibs.ASNTypes.ASN_OCTET_STR, SnmpValue.Latin1.GetBytes(UserName)), SnmpValue.Tlv(MibReader.mibs.ASNTypes.ASN_OCTET_STR, new System.Byte[level > 0 ? 12 : 0]), SnmpValue.Tlv(MibReader.mibs.ASNTypes.ASN_OCTET_STR, salt));
+                msg = SnmpValue.Tlv(0x30, Int(3), SnmpValue.Tlv(0x30, Int(id), Int(65507), SnmpValue.Tlv(MibReader.mibs.ASNTypes.ASN_OCTET_STR, new System.Byte[] { (System.Byte)(level | (System.Int32)SnmpV3AuthenticationEncryptionFlags.Reportable) }), Int(3)), SnmpValue.Tlv(MibReader.mibs.ASNTypes.ASN_OCTET_STR, sec), msg);
                 if (level > 0)
                 {
                     Sign(msg, authKey, new System.Byte[12]);
@@ -153,7 +153,7 @@ namespace SnmpSource
             }
             else
             {
-                msg = SnmpValue.Tlv(0x30, Int(Version), SnmpValue.Tlv(4, SnmpValue.Latin1.GetBytes(Community)), msg);
+                msg = SnmpValue.Tlv(0x30, Int(Version), SnmpValue.Tlv(MibReader.mibs.ASNTypes.ASN_OCTET_STR, SnmpValue.Latin1.GetBytes(Community)), msg);
             }
             using (System.Net.Sockets.UdpClient c = new System.Net.Sockets.UdpClient(Host, Port))
             {
@@ -246,7 +246,7 @@ namespace SnmpSource
 
         private static System.Byte[] Int(System.Int32 v)
         {
-            return SnmpValue.Tlv(2, SnmpValue.Int(v));
+            return SnmpValue.Tlv(MibReader.mibs.ASNTypes.ASN_INTEGER, SnmpValue.Int(v));
         }
 
         private static System.Byte[] Bytes(SnmpValue octets)

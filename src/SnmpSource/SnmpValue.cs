@@ -71,9 +71,9 @@ namespace SnmpSource
             pos = end;
             switch (tag)
             {
-                case 0x02:
+                case MibReader.mibs.ASNTypes.ASN_INTEGER:
                     return new SnmpIntegerValue { RawNumber = (System.Int32)v };
-                case 0x06:
+                case MibReader.mibs.ASNTypes.ASN_OBJECT_ID:
                     System.Text.StringBuilder s = new System.Text.StringBuilder();
                     System.UInt64 id = 0;
                     foreach (System.Byte x in c)
@@ -94,13 +94,13 @@ namespace SnmpSource
                     return new SnmpCounterValue { Tag = tag, RawValue = (System.UInt32)v };
                 case 0x46:
                     return new SnmpCounter64Value { RawValue = (System.UInt64)v };
-                case 0x05:
+                case MibReader.mibs.ASNTypes.ASN_NULL:
                 case 0x80:
                 case 0x81:
                 case 0x82:
-                    return new SnmpDisplayStringValue { RawName = SnmpDisplayStringValue.Names[tag == 5 ? 3 : tag & 3] };
+                    return new SnmpDisplayStringValue { RawName = SnmpDisplayStringValue.Names[tag == MibReader.mibs.ASNTypes.ASN_NULL ? 3 : tag & 3] };
             }
-            if ((tag & 0x20) == 0)
+            if ((tag & MibReader.mibs.ASNTypes.ASN_CONSTRUCTOR) == 0)
             {
                 return new SnmpOctetStringValue { RawText = Latin1.GetString(c) };
             }
