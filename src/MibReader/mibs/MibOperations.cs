@@ -741,7 +741,7 @@ namespace MibReader.mibs
             {
                 return value.ToString();
             }
-            byte[] b = System.Text.Encoding.GetEncoding("ISO-8859-1").GetBytes(o.RawText);
+            byte[] b = SnmpSource.SnmpValue.Latin1.GetBytes(o.RawText);
             if (s != null && s.name == "DateAndTime" && b.Length >= 8)
             {
                 return new SnmpDateAndTime(b).ToString();
