@@ -15,7 +15,7 @@ namespace MibReader.Tests
         static MibViewer Viewer()
         {
             MibViewer viewer = new MibViewer();
-            IntPtr handle = viewer.Handle;
+            Assert.NotEqual(IntPtr.Zero, viewer.Handle); // Invoke needs the window
             viewer.mibOps.loadMibModules(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Mibs", "SNMPUI-TEST-MIB.mib"), new ArrayList());
             viewer.HostTextBox.Text = "127.0.0.1";
             viewer.PortTextBox.Text = "16100";
