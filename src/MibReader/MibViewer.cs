@@ -575,11 +575,7 @@ namespace MibReader
             ContextTextBox.Text = Settings.strContentName;
             AuthPassTextBox.Text = Settings.strAuthPass;
             PrivPassTextBox.Text = Settings.strEncrPass;
-            NoAuthCheckBox.Checked = Settings.intSecurityLevel == 0;
-            AuthOnlyCheckBox.Checked = Settings.intSecurityLevel == 1;
-            AuthPrivCheckBox.Checked = Settings.intSecurityLevel == 3;
-            AuthCheckBox.Checked = Settings.intAuthMethod == 1;
-            PrivCheckBox.Checked = Settings.intSecurityLevel == 3;
+            ShowSecurity(Settings.intSecurityLevel, Settings.intAuthMethod);
             mibOps.mibFileDir = Settings.strMibFileDir;
         }
 
@@ -1299,11 +1295,16 @@ namespace MibReader
             ContextTextBox.Text = Convert.ToString(user["ContextName"]);
             AuthPassTextBox.Text = Convert.ToString(user["AuthPassword"]);
             PrivPassTextBox.Text = Convert.ToString(user["PrivPassword"]);
-            int level = Convert.ToInt32(user["SecurityLevel"]);
+            ShowSecurity(Convert.ToInt32(user["SecurityLevel"]), Convert.ToInt32(user["AuthMethod"]));
+        }
+
+        /// <summary>Checks the security boxes for a stored level (0, 1 or 3) and auth method (0 MD5, 1 SHA).</summary>
+        private void ShowSecurity(int level, int authMethod)
+        {
             NoAuthCheckBox.Checked = level == 0;
             AuthOnlyCheckBox.Checked = level == 1;
             AuthPrivCheckBox.Checked = PrivCheckBox.Checked = level == 3;
-            AuthCheckBox.Checked = Convert.ToInt32(user["AuthMethod"]) == 1;
+            AuthCheckBox.Checked = authMethod == 1;
         }
 
         internal void AddButton_Click(object sender, EventArgs e)
